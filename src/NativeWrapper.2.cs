@@ -1,0 +1,7 @@
+public class NativeHandler
+{
+}
+
+public class NativeMultiplayerHandler
+{
+}
