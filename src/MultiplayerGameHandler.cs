@@ -76,6 +76,16 @@ public class MultiplayerGameHandler : MonoBehaviour
 
     void Update()
     {
+        // Joins the data CallBackHandler collects: the cards are built once it is all in.
+        if (_initialSlateSync && FutileMain.instance.CallBackHandler.initialUnityScoreSync)
+        {
+            _initialSlateSync = false;
+            _matchIDs = FutileMain.instance.CallBackHandler.matchIDs;
+            _matchesData = FutileMain.instance.CallBackHandler.matchesData;
+            SyncToObjects();
+        }
+        if (!_initialSlateSync && !_ended && _matchIDs.Count > 0)
+            currentMenu = GameObject.FindGameObjectWithTag(Tags.multiplayerSelection).GetComponent<MultiplayerSelectCoverFlow>().RetrieveObject().GetComponent<GameIDScript>().gameType;
     }
 
     /// <summary>

@@ -323,7 +323,7 @@ public class NewGameCenterMenu : NewBaseMenu {
 	/// </summary>
 	private void AddMultiCoins(){
 		PlayerPrefs.SetInt("TotalCoinsInGame", PlayerPrefs.GetInt("TotalCoinsInGame") + PlayerPrefs.GetInt("CurMultiCoin"));
-		PlayerPrefs.SetInt("CurMutliCoin", 0);
+		PlayerPrefs.SetInt("CurMultiCoin", 0);
 	}
 	
 	private void StartMultiplayerGame( string match){

@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+
+/// <summary>
+/// The start: does the engine's part (scenes, frames, input) and reads one command a line from
+/// standard input or from the file named as its argument (see README).
+/// </summary>
+public static class Launcher
+{
+	private const float settleSeconds = 0.5f;
+	private static int _urlsShown, _logShown, _soundsShown;
+
+	public static void Main(string[] args)
+	{
+		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
+		Boot(Path.Combine(AppContext.BaseDirectory, "player.prefs"));
+		Console.Write(Do("show"));
+		string line;
+		while ((line = input.ReadLine()) != null)
+		{
+			Console.WriteLine("> " + line);
+			Console.Write(Do(line));
+			if (line.Trim() == "quit" || Application.QuitRequested)
+			{
+				break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// A new world with the scenes registered, the saved preferences read from prefsPath (in memory
+	/// when null) and the MainMenu scene loaded.
+	/// </summary>
+	public static void Boot(string prefsPath = null)
+	{
+		Engine.Reset();
+		_urlsShown = _logShown = _soundsShown = 0;
+		Scenes.Register();
+		PlayerPrefs.FilePath = prefsPath;
+		Application.LoadLevel("MainMenu");
+		Engine.Run(settleSeconds);
+	}
+
+	/// <summary>
+	/// Runs one command and returns what it prints.
+	/// </summary>
+	public static string Do(string commandLine)
+	{
+		string[] words = commandLine.Trim().Split(new[] {' '}, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0)
+		{
+			return "";
+		}
+		string rest = commandLine.Trim().Substring(words[0].Length).Trim();
+		switch (words[0])
+		{
+		case "press":
+			FButton button = VisibleButtons().LastOrDefault(b => ButtonText(b) == rest);
+			if (button == null)
+			{
+				return "no visible button '" + rest + "'\n";
+			}
+			Vector2 pixel = ToPixels(button.LocalToGlobal(button.sprite.textureRect.center));
+			Tap(pixel.x, pixel.y);
+			break;
+		case "tap":
+			Tap(Number(words[1]), Number(words[2]));
+			break;
+		case "swipe":
+			Swipe(new Vector2(Number(words[1]), Number(words[2])), new Vector2(Number(words[3]), Number(words[4])));
+			break;
+		case "key":
+			Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest));
+			Engine.Run(settleSeconds);
+			break;
+		case "knock":
+			GameObject[] pins = GameObject.FindGameObjectsWithTag(Tags.pin).OrderBy(p => p.name).ToArray();
+			foreach (string number in words.Skip(1))
+			{
+				// A fallen pin lies on its side, which the pin scan reads from its angles.
+				pins[int.Parse(number) - 1].transform.rotation = Quaternion.Euler(90, 0, 0);
+			}
+			break;
+		case "gui":
+			GUI.Click(rest);
+			Engine.Run(settleSeconds);
+			break;
+		case "native":
+			GameObject target = GameObject.Find(words[1]);
+			if (target == null)
+			{
+				return "no object '" + words[1] + "'\n";
+			}
+			target.SendMessage(words[2], words.Length > 3 ? rest.Substring(rest.IndexOf(words[2]) + words[2].Length).Trim() : "");
+			Engine.Run(settleSeconds);
+			break;
+		case "wait":
+			Engine.Run(Number(words[1]));
+			break;
+		case "show":
+			return Show();
+		case "quit":
+			Application.Quit();
+			break;
+		default:
+			return "unknown command '" + words[0] + "'\n";
+		}
+		return Application.QuitRequested ? "(the game quit)\n" : "";
+	}
+
+	private static float Number(string word)
+	{
+		return float.Parse(word, CultureInfo.InvariantCulture);
+	}
+
+	private static void Tap(float x, float y)
+	{
+		Vector2 at = new Vector2(x, y);
+		Input.SetTouches(new Touch(0, at, TouchPhase.Began, Vector2.zero));
+		Engine.Frame();
+		Input.SetTouches(new Touch(0, at, TouchPhase.Ended, Vector2.zero));
+		Engine.Frame();
+		Engine.Run(settleSeconds);
+	}
+
+	private static void Swipe(Vector2 from, Vector2 to)
+	{
+		const int steps = 10;
+		Input.SetTouches(new Touch(0, from, TouchPhase.Began, Vector2.zero));
+		Engine.Frame();
+		Vector2 last = from;
+		for (int i = 1; i <= steps; i++)
+		{
+			Vector2 at = Vector2.Lerp(from, to, (float)i / steps);
+			Input.SetTouches(new Touch(0, at, TouchPhase.Moved, at - last));
+			Engine.Frame();
+			last = at;
+		}
+		Input.SetTouches(new Touch(0, to, TouchPhase.Ended, Vector2.zero));
+		Engine.Frame();
+		Engine.Run(settleSeconds);
+	}
+
+	private static Vector2 ToPixels(Vector2 stagePoint)
+	{
+		return new Vector2(stagePoint.x * Futile.displayScale + Futile.screen.pixelWidth * 0.5f,
+		                   stagePoint.y * Futile.displayScale + Futile.screen.pixelHeight * 0.5f);
+	}
+
+	/// <summary>
+	/// The nodes on the stage that are drawn, in drawing order (the last is on top).
+	/// </summary>
+	private static IEnumerable<FNode> VisibleNodes(FContainer container)
+	{
+		for (int i = 0; i < container.GetChildCount(); i++)
+		{
+			FNode node = container.GetChildAt(i);
+			if (!node.isVisible)
+			{
+				continue;
+			}
+			yield return node;
+			if (node is FContainer && !(node is FButton))
+			{
+				foreach (FNode child in VisibleNodes((FContainer)node))
+				{
+					yield return child;
+				}
+			}
+		}
+	}
+
+	private static IEnumerable<FButton> VisibleButtons()
+	{
+		return Futile.stage == null ? Enumerable.Empty<FButton>() : VisibleNodes(Futile.stage).OfType<FButton>();
+	}
+
+	/// <summary>
+	/// A button is named by its label, or by its element when it has no label.
+	/// </summary>
+	private static string ButtonText(FButton button)
+	{
+		return button.label != null && button.label.text.Length > 0 ? button.label.text : button.sprite.element.name;
+	}
+
+	private static string Show()
+	{
+		StringBuilder shown = new StringBuilder();
+		FutileMain main = FutileMain.instance;
+		shown.AppendLine("level: " + Application.loadedLevelName);
+		shown.AppendLine("page: " + (main != null && main.currentPage != null ? main.currentPage.GetType().Name + (main.currentPage.isVisible ? "" : " (hidden)") : "none"));
+		if (Futile.stage != null)
+		{
+			shown.AppendLine("labels: " + string.Join(" | ", VisibleNodes(Futile.stage).OfType<FLabel>().Select(l => l.text).Where(t => t.Length > 0)));
+			shown.AppendLine("buttons: " + string.Join(" | ", VisibleButtons().Select(ButtonText)));
+		}
+		List<string> texts = Engine.Objects.Where(o => o.activeInHierarchy && o.GetComponent<TextMesh>() != null && o.GetComponent<TextMesh>().text.Length > 0)
+			.Select(o => o.name + "=" + o.GetComponent<TextMesh>().text).ToList();
+		if (texts.Count > 0)
+		{
+			shown.AppendLine("3D texts: " + string.Join(" ", texts));
+		}
+		shown.AppendLine("coins: " + PlayerPrefs.GetInt("TotalCoinsInGame"));
+		shown.AppendLine("music: " + FSoundManager.currentMusic);
+		shown.AppendLine("sounds: " + string.Join(", ", FSoundManager.soundsPlayed.Skip(_soundsShown)));
+		_soundsShown = FSoundManager.soundsPlayed.Count;
+		AppendNew(shown, "url opened: ", Application.OpenedURLs, ref _urlsShown);
+		AppendNew(shown, "log: ", Engine.Log, ref _logShown);
+		return shown.ToString();
+	}
+
+	private static void AppendNew(StringBuilder shown, string prefix, List<string> lines, ref int alreadyShown)
+	{
+		foreach (string line in lines.Skip(alreadyShown))
+		{
+			shown.AppendLine(prefix + line);
+		}
+		alreadyShown = lines.Count;
+	}
+}

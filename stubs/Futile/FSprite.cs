@@ -1,0 +1,106 @@
+// Stand-in for the Futile 2D framework's sprites and labels (FSprite, FLabel, FAtlasElement). Not the real
+// Futile: nothing is drawn; every atlas element is a blank placeholder of one fixed size, labels measure
+// their text with a fixed character size.
+using UnityEngine;
+
+public class FAtlasElement
+{
+	/// <summary>The size every placeholder element has, in points.</summary>
+	public static readonly Vector2 PlaceholderSize = new Vector2(100f, 50f);
+
+	public string name;
+	public Vector2 sourceSize;
+
+	public FAtlasElement(string name)
+	{
+		this.name = name;
+		sourceSize = PlaceholderSize;
+	}
+}
+
+public class FSprite : FNode
+{
+	protected FAtlasElement _element;
+	protected float _anchorX = 0.5f;
+	protected float _anchorY = 0.5f;
+	protected Color _color = Color.white;
+
+	public FSprite(string elementName)
+	{
+		_element = new FAtlasElement(elementName);
+	}
+
+	public FAtlasElement element { get { return _element; } }
+
+	public void SetElementByName(string elementName) { _element = new FAtlasElement(elementName); }
+
+	public Color color { get { return _color; } set { _color = value; } }
+	public float anchorX { get { return _anchorX; } set { _anchorX = value; } }
+	public float anchorY { get { return _anchorY; } set { _anchorY = value; } }
+
+	public void SetAnchor(float newX, float newY) { _anchorX = newX; _anchorY = newY; }
+	public void SetAnchor(Vector2 newAnchor) { SetAnchor(newAnchor.x, newAnchor.y); }
+
+	/// <summary>The element's rect in this sprite's own space, placed by the anchor.</summary>
+	public Rect textureRect
+	{
+		get
+		{
+			Vector2 size = _element.sourceSize;
+			return new Rect(-_anchorX * size.x, -_anchorY * size.y, size.x, size.y);
+		}
+	}
+
+	public float width
+	{
+		get { return _scaleX * _element.sourceSize.x; }
+		set { _scaleX = value / _element.sourceSize.x; }
+	}
+
+	public float height
+	{
+		get { return _scaleY * _element.sourceSize.y; }
+		set { _scaleY = value / _element.sourceSize.y; }
+	}
+}
+
+public class FLabel : FNode
+{
+	/// <summary>Placeholder metrics, in points.</summary>
+	public const float CharWidth = 10f;
+	public const float LineHeight = 20f;
+
+	protected string _fontName;
+	protected string _text;
+	protected float _anchorX = 0.5f;
+	protected float _anchorY = 0.5f;
+	protected Color _color = Color.white;
+
+	public FLabel(string fontName, string text)
+	{
+		_fontName = fontName;
+		_text = text ?? "";
+	}
+
+	public string fontName { get { return _fontName; } }
+	public string text { get { return _text; } set { _text = value ?? ""; } }
+	public Color color { get { return _color; } set { _color = value; } }
+	public float anchorX { get { return _anchorX; } set { _anchorX = value; } }
+	public float anchorY { get { return _anchorY; } set { _anchorY = value; } }
+
+	public void SetAnchor(float newX, float newY) { _anchorX = newX; _anchorY = newY; }
+	public void SetAnchor(Vector2 newAnchor) { SetAnchor(newAnchor.x, newAnchor.y); }
+
+	/// <summary>The text's rect in this label's own space: CharWidth a character of the longest line, LineHeight a line.</summary>
+	public Rect textRect
+	{
+		get
+		{
+			string[] lines = _text.Split('\n');
+			int longest = 0;
+			foreach (string line in lines) if (line.Length > longest) longest = line.Length;
+			float w = longest * CharWidth, h = lines.Length * LineHeight;
+			return new Rect(-_anchorX * w, -_anchorY * h, w, h);
+		}
+	}
+}
