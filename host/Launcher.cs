@@ -60,12 +60,11 @@ public static class Launcher
 		switch (words[0])
 		{
 		case "press":
-			FButton button = VisibleButtons().LastOrDefault(b => ButtonText(b) == rest);
-			if (button == null)
+			if (!VisibleButtons().Any(b => ButtonText(b) == rest))
 			{
 				return "no visible button '" + rest + "'\n";
 			}
-			Vector2 pixel = ToPixels(button.LocalToGlobal(button.sprite.textureRect.center));
+			Vector2 pixel = PixelOf(rest);
 			Tap(pixel.x, pixel.y);
 			break;
 		case "tap":
@@ -146,8 +145,13 @@ public static class Launcher
 		Engine.Run(settleSeconds);
 	}
 
-	private static Vector2 ToPixels(Vector2 stagePoint)
+	/// <summary>
+	/// The screen pixel at the centre of the top-most visible button with that text.
+	/// </summary>
+	public static Vector2 PixelOf(string buttonText)
 	{
+		FButton button = VisibleButtons().Last(b => ButtonText(b) == buttonText);
+		Vector2 stagePoint = button.LocalToGlobal(button.sprite.textureRect.center);
 		return new Vector2(stagePoint.x * Futile.displayScale + Futile.screen.pixelWidth * 0.5f,
 		                   stagePoint.y * Futile.displayScale + Futile.screen.pixelHeight * 0.5f);
 	}
@@ -199,11 +203,11 @@ public static class Launcher
 			shown.AppendLine("labels: " + string.Join(" | ", VisibleNodes(Futile.stage).OfType<FLabel>().Select(l => l.text).Where(t => t.Length > 0)));
 			shown.AppendLine("buttons: " + string.Join(" | ", VisibleButtons().Select(ButtonText)));
 		}
-		List<string> texts = Engine.Objects.Where(o => o.activeInHierarchy && o.GetComponent<TextMesh>() != null && o.GetComponent<TextMesh>().text.Length > 0)
-			.Select(o => o.name + "=" + o.GetComponent<TextMesh>().text).ToList();
+		List<string> texts = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => new {o.name, text = o.GetComponent<TextMesh>() != null ? o.GetComponent<TextMesh>().text
+			: o.GetComponent<UnityEngine.UI.Text>() != null ? o.GetComponent<UnityEngine.UI.Text>().text : ""}).Where(o => !string.IsNullOrEmpty(o.text)).Select(o => o.name + "=" + o.text).ToList();
 		if (texts.Count > 0)
 		{
-			shown.AppendLine("3D texts: " + string.Join(" ", texts));
+			shown.AppendLine("texts: " + string.Join(" ", texts));
 		}
 		shown.AppendLine("coins: " + PlayerPrefs.GetInt("TotalCoinsInGame"));
 		shown.AppendLine("music: " + FSoundManager.currentMusic);

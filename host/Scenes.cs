@@ -6,6 +6,11 @@ public static partial class Scenes
 {
 	public static void Register()
 	{
+		// Blank placeholders of the art whose sizes the code measures: the settings sliders' rail
+		// must be wider than their dots.
+		FAtlasElement.sizes["SliderDot"] = FAtlasElement.sizes["SliderDotDown"] = new UnityEngine.Vector2(20, 20);
+		FAtlasElement.sizes["SliderRail"] = new UnityEngine.Vector2(200, 10);
+		FAtlasElement.sizes["BackgroundPanel"] = new UnityEngine.Vector2(400, 250);
 		MainMenuScene();
 		MainScene();
 		PracticeScene();

@@ -231,6 +231,7 @@ public class PurchaseHandler : MonoBehaviour, IStoreListener
 
     public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
     {
+        _callBackHandler = FutileMain.instance.CallBackHandler;
         if (string.Equals(args.purchasedProduct.definition.id, PRODUCT_ID_REMOVE_ADS, StringComparison.Ordinal))
         {
             Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));

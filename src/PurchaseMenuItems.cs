@@ -87,6 +87,7 @@ public class PurchaseMenuItems : FContainer
 					scaling = false;
 				}
 			));
+			if(video != null)
 			Go.to(video, 0.2f, new GoTweenConfig()
 				.setIterations(4, GoLoopType.PingPong)
 				.floatProp("scale", 1.25f, false)

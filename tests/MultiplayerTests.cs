@@ -91,7 +91,7 @@ public class MultiplayerTests
 		Launcher.Do("press ButtonBack");
 		Assert.Equal("TitlePage", FutileMain.instance.currentPage.GetType().Name);
 		Assert.Null(GameObject.Find("MultiplayerSelection"));
-		Assert.Empty(Engine.Objects.Where(o => o.GetComponent<GameIDScript>() != null));
+		Assert.DoesNotContain(Engine.Objects, o => o.GetComponent<GameIDScript>() != null);
 	}
 
 	[Fact]
@@ -99,11 +99,26 @@ public class MultiplayerTests
 	{
 		string[] over = { "2", "0", "3", "2", "3", "200", "10", "3", "10", "150", "8", "2", "10", "Ann", "Bob", "Bob" };
 		OpenNetworkPage(over, yourTurn);
+		// Cards sort by name, so the match being played comes before the one that is over.
+		Assert.Equal("1Slate1", Card("m1").name);
+		Launcher.Do("swipe 568 320 468 320");
 		Assert.Equal(3, CurrentMenu());
 
 		Launcher.Do("gui Remove Match");
 		Assert.Equal("m1", Engine.Objects.Single(o => o.GetComponent<GameIDScript>() != null).GetComponent<GameIDScript>().gameID);
 		Assert.Equal(1, CurrentMenu());
+	}
+
+	[Fact]
+	public void RematchSetsTheMatchAndRemovingTheLastCardLeavesNewGame()
+	{
+		OpenNetworkPage(new[] { "2", "0", "3", "2", "3", "200", "10", "3", "10", "150", "8", "2", "10", "Ann", "Bob", "Bob" });
+		GameObject.Find("MultiplayerGameHandler").GetComponent<MultiplayerGameHandler>().canRematch = true;
+
+		Launcher.Do("gui Remove Match"); Assert.Equal(0, CurrentMenu()); Launcher.Do("gui Rematch");
+		Assert.Equal("m0", FutileMain.instance.MatchID);
+		Assert.Equal(MultiplayerState.Rematch, FutileMain.instance.MultiplayerState);
+		System.Console.WriteLine(string.Join("\n", Engine.Log));
 	}
 
 	[Fact]

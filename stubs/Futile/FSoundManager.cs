@@ -1,15 +1,12 @@
 // Stand-in for the Futile 2D framework's sound manager (FSoundManager). Not the real Futile: it is the
-// audio device, so nothing is heard; it records what music plays and the last sounds played.
+// audio device, so nothing is heard; it records what music plays and the sounds played.
 using System.Collections.Generic;
 
 public static class FSoundManager
 {
-	/// <summary>How many of the last sounds soundsPlayed keeps.</summary>
-	public const int SoundsKept = 20;
-
 	/// <summary>Stand-in extra: the music playing (resource name), or null.</summary>
 	public static string currentMusic;
-	/// <summary>Stand-in extra: the last sounds played (resource names), oldest first.</summary>
+	/// <summary>Stand-in extra: every sound played since Futile.Init (resource names), oldest first.</summary>
 	public static List<string> soundsPlayed = new List<string>();
 
 	public static float volume = 1f;
@@ -31,7 +28,6 @@ public static class FSoundManager
 	public static void PlaySound(string resourceName, float volume)
 	{
 		soundsPlayed.Add(resourceName);
-		if (soundsPlayed.Count > SoundsKept) soundsPlayed.RemoveAt(0);
 	}
 
 	public static void PlayMusic(string resourceName)

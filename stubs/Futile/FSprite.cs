@@ -1,12 +1,16 @@
 // Stand-in for the Futile 2D framework's sprites and labels (FSprite, FLabel, FAtlasElement). Not the real
 // Futile: nothing is drawn; every atlas element is a blank placeholder of one fixed size, labels measure
 // their text with a fixed character size.
+using System.Collections.Generic;
 using UnityEngine;
 
 public class FAtlasElement
 {
 	/// <summary>The size every placeholder element has, in points.</summary>
 	public static readonly Vector2 PlaceholderSize = new Vector2(100f, 50f);
+	/// <summary>Stand-in extra: sizes in points of named elements, as an atlas would give them (the start
+	/// may fill it); names not in it get PlaceholderSize.</summary>
+	public static readonly Dictionary<string, Vector2> sizes = new Dictionary<string, Vector2>();
 
 	public string name;
 	public Vector2 sourceSize;
@@ -14,7 +18,7 @@ public class FAtlasElement
 	public FAtlasElement(string name)
 	{
 		this.name = name;
-		sourceSize = PlaceholderSize;
+		if (name == null || !sizes.TryGetValue(name, out sourceSize)) sourceSize = PlaceholderSize;
 	}
 }
 

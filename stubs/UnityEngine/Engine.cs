@@ -133,9 +133,9 @@ namespace UnityEngine
             {
                 foreach (GameObject g in objects.ToArray())
                     if (!g.destroyed && g.transform.parent == null && !g.keep) DestroyNow(g);
-                Application.loadedLevelName = name;
                 Time.levelLoadTime = Time.time;
             }
+            Application.loadedLevelName = name; // the level last loaded, additive ones too
             deferAwake++;
             try { build(); }
             catch (Exception e) { LogException(e); }
