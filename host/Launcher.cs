@@ -78,7 +78,7 @@ public static class Launcher
 			Engine.Run(settleSeconds);
 			break;
 		case "knock":
-			GameObject[] pins = GameObject.FindGameObjectsWithTag(Tags.pin).OrderBy(p => p.name).ToArray();
+			GameObject[] pins = Engine.Objects.Where(p => p.CompareTag(Tags.pin)).OrderBy(p => p.name).ToArray();
 			foreach (string number in words.Skip(1))
 			{
 				// A fallen pin lies on its side, which the pin scan reads from its angles.
@@ -211,6 +211,8 @@ public static class Launcher
 		}
 		shown.AppendLine("coins: " + PlayerPrefs.GetInt("TotalCoinsInGame"));
 		shown.AppendLine("music: " + FSoundManager.currentMusic);
+		// A new Futile (a scene's own menu layer) starts the list again.
+		_soundsShown = Math.Min(_soundsShown, FSoundManager.soundsPlayed.Count);
 		shown.AppendLine("sounds: " + string.Join(", ", FSoundManager.soundsPlayed.Skip(_soundsShown)));
 		_soundsShown = FSoundManager.soundsPlayed.Count;
 		AppendNew(shown, "url opened: ", Application.OpenedURLs, ref _urlsShown);

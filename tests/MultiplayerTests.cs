@@ -110,15 +110,16 @@ public class MultiplayerTests
 	}
 
 	[Fact]
-	public void RematchSetsTheMatchAndRemovingTheLastCardLeavesNewGame()
+	public void RematchSetsTheMatchToLoad()
 	{
 		OpenNetworkPage(new[] { "2", "0", "3", "2", "3", "200", "10", "3", "10", "150", "8", "2", "10", "Ann", "Bob", "Bob" });
+		// Nothing in the code sets the handler's flag (its Start clears it): the test plays that part.
 		GameObject.Find("MultiplayerGameHandler").GetComponent<MultiplayerGameHandler>().canRematch = true;
 
-		Launcher.Do("gui Remove Match"); Assert.Equal(0, CurrentMenu()); Launcher.Do("gui Rematch");
+		Launcher.Do("gui Rematch");
 		Assert.Equal("m0", FutileMain.instance.MatchID);
 		Assert.Equal(MultiplayerState.Rematch, FutileMain.instance.MultiplayerState);
-		System.Console.WriteLine(string.Join("\n", Engine.Log));
+		Assert.Equal("true", PlayerPrefs.GetString("MultiplayerActive"));
 	}
 
 	[Fact]

@@ -50,13 +50,28 @@ public class VersusTests
 	}
 
 	/// <summary>
-	/// The pins the next ball tips (the physics' part), then the time the ball needs to be
-	/// scored; on the computer's turn the ball is thrown meanwhile without input.
+	/// The pins the next ball tips (the physics' part), then the time until that ball is scored;
+	/// on the computer's turn it throws meanwhile without input.
 	/// </summary>
 	private static void Knock(string pins)
 	{
+		string before = Progress();
 		Launcher.Do("knock " + pins);
-		Launcher.Do("wait 6");
+		for (int waited = 0; waited < 40 && Progress() == before; waited++)
+		{
+			Launcher.Do("wait 0.25");
+		}
+		Assert.NotEqual(before, Progress());
+		Trace.Add(pins + " -> " + Progress());
+	}
+	static System.Collections.Generic.List<string> Trace = new System.Collections.Generic.List<string>();
+
+	/// <summary>
+	/// Where every player is in the game; it changes with each ball scored.
+	/// </summary>
+	private static string Progress()
+	{
+		return string.Join(" ", Boards.playersData.Select(p => p.currentFrame + "." + p.currentBowl + "." + p.gameFinished)) + " " + CurrentPlayer;
 	}
 
 	private const string AllPins = "1 2 3 4 5 6 7 8 9 10";
@@ -108,7 +123,7 @@ public class VersusTests
 		Assert.Contains("Player 1 | Score: 300 | Player 2 | Score: 90 | Player 3 | Score: 268", shown);
 		Assert.Contains("Winner: Player 1", shown);
 
-		Launcher.Do("press Play Again");
+		Assert.Equal("", Launcher.Do("press Play Again"));
 		Assert.Equal("main", Application.loadedLevelName);
 		EnterGame();
 		Assert.Equal(0, Boards.playersData[0].totalScore);
@@ -175,7 +190,7 @@ public class VersusTests
 		NineFramesOfStrikes();
 		Bowl(AllPins); Bowl(AllPins); Bowl(AllPins);
 		Knock("1 2 3 4 5 6 7 8 9"); Knock("");
-		Assert.IsType<GameOverPPPage>(Page);
+		Assert.True(Page is GameOverPPPage, string.Join("\n", Trace));
 		string shown = Launcher.Do("show");
 		Assert.Contains("Winner: You", shown);
 		Assert.Equal(1, PlayerPrefs.GetInt(SaveDataTags.survivialModeLevel));
@@ -215,6 +230,7 @@ public class VersusTests
 
 		PlayerPrefs.SetInt("Player2TotalScore", 180);
 		FutileMain.instance.GoToPage(AB2PageType.TitlePage);
+		Launcher.Do("wait 1");
 		FutileMain.instance.GoToPage(AB2PageType.GameOverPP);
 		Launcher.Do("wait 1");
 		Assert.Contains("Tie: P2 P3", Launcher.Do("show"));
