@@ -203,6 +203,10 @@ public static class Launcher
 			shown.AppendLine("labels: " + string.Join(" | ", VisibleNodes(Futile.stage).OfType<FLabel>().Select(l => l.text).Where(t => t.Length > 0)));
 			shown.AppendLine("buttons: " + string.Join(" | ", VisibleButtons().Select(ButtonText)));
 		}
+		if (GUI.Shown.Count > 0)
+		{
+			shown.AppendLine("on-screen: " + string.Join(" | ", GUI.Shown));
+		}
 		List<string> texts = Engine.Objects.Where(o => o.activeInHierarchy).Select(o => new {o.name, text = o.GetComponent<TextMesh>() != null ? o.GetComponent<TextMesh>().text
 			: o.GetComponent<UnityEngine.UI.Text>() != null ? o.GetComponent<UnityEngine.UI.Text>().text : ""}).Where(o => !string.IsNullOrEmpty(o.text)).Select(o => o.name + "=" + o.text).ToList();
 		if (texts.Count > 0)

@@ -268,7 +268,7 @@ public class CallBackHandler : ScriptableObject
 			// Become Active On Loading Multiplayer
 			case "BecomeActiveOnLoadingMultiplayer":
 			// Set Multiplayer From Sleep True And Save Out
-			PlayerPrefs.SetString("MultiplayerFromSleep", "true");
+			PlayerPrefsX.SetBool(SaveDataTags.AB2NetworkGamePage, true);
 			// Application
 			// Load Level Async
 			Application.LoadLevelAsync("MainMenu");

@@ -1071,7 +1071,7 @@ public class MultiplayerController : MonoBehaviour
         PlayerPrefs.SetString("MultiplayerActive", "false");
         PlayerPrefs.SetString("Paused", "false");
         PlayerPrefs.SetString("GameInitiated", "false");
-        PlayerPrefs.SetString("MultiplayerFromSleep","true");
+        PlayerPrefsX.SetBool(SaveDataTags.AB2NetworkGamePage, true);
 
         Application.LoadLevel ("MainMenu");
     }

@@ -203,12 +203,12 @@ public class GameTests
 	public void AGutterBallRunsDownTheGutterAndCountsNothing()
 	{
 		StartGame();
-		Launcher.Do("knock 1");
 		// A swipe hooked far right leaves the lane at |x| > 24.
 		Launcher.Do("swipe 568 320 900 600");
+		Launcher.Do("wait 1");
 		Assert.True(Ball.GetComponent<BowlingBallController>().IsInGutter);
 		Assert.Contains("InGame/bowling_ball_gutter", FSoundManager.soundsPlayed);
-		Launcher.Do("wait 4");
+		Launcher.Do("wait 3");
 
 		Assert.Equal(0, Score.frames[0].frameBall1);
 		Assert.True(Score.frames[0].isGutter);
@@ -223,6 +223,11 @@ public class GameTests
 		PlayerPrefsX.SetIntArray("AlleyUnlocked", Enumerable.Repeat(1, 10).ToArray());
 		StartGame();
 		Launcher.Do("key Escape");
+		Assert.IsType<InGamePausePage>(Page);
+		Launcher.Do("press Resume Game");
+		Assert.IsType<InGamePage>(Page);
+
+		Launcher.Do("press ButtonPause");
 		Assert.IsType<InGamePausePage>(Page);
 		Assert.True(GameState.instance.IsPaused);
 		Launcher.Do("press Resume Game");

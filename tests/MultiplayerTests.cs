@@ -15,14 +15,14 @@ public class MultiplayerTests
 	static readonly string[] theirTurn = { "2", "0", "0", "0", "0", "30", "2", "2", "6", "41", "1", "1", "7", "Cy", "Di", "Di" };
 
 	/// <summary>
-	/// A launch with the network page saved, then the native layer's match messages.
+	/// The native layer's wake into multiplayer (the menu reloads on the network page), then its
+	/// match messages.
 	/// </summary>
 	static void OpenNetworkPage(params string[][] matches)
 	{
 		Launcher.Boot();
-		PlayerPrefsX.SetBool(SaveDataTags.AB2NetworkGamePage, true);
-		Application.LoadLevel("MainMenu");
-		Engine.Run(1);
+		Native("AppOperations BecomeActiveOnLoadingMultiplayer");
+		Assert.IsType<NetworkGamePage>(FutileMain.instance.currentPage);
 		Native("MultiplayerCallback StartMatchIDUpdate");
 		for (int m = 0; m < matches.Length; m++)
 			Native("MultiplayerCallback m" + m);

@@ -61,7 +61,8 @@ public class VersusTests
 		{
 			Launcher.Do("wait 0.25");
 		}
-		Assert.NotEqual(before, Progress());
+		GameObject ball = GameObject.FindGameObjectWithTag(Tags.bowlingBall);
+		Assert.True(before != Progress(), before + " pos " + ball.transform.position + " forces " + ball.GetComponent<BaseBowlingBallController>().ForcesApplied + " vis " + Page.isVisible + " ctl " + GameState.instance.ControlsEnabled + " paused " + GameState.instance.IsPaused + " moving " + ball.GetComponent<SplineInterpolator>().IsMoving + string.Join("\n", Engine.Log.Skip(Engine.Log.Count - 5)));
 		Trace.Add(pins + " -> " + Progress());
 	}
 	static System.Collections.Generic.List<string> Trace = new System.Collections.Generic.List<string>();
