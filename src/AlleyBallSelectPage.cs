@@ -47,8 +47,8 @@ public class AlleyBallSelectPage : AB2Page
     {
         CarouselButton();
         // Runs after CarouselButton, so the carousel is hidden either way; preferences are
-        // restored only when the page below is the pause menu.
-        if (FutileMain.instance.BackRecord.Peak() == AB2PageType.InGamePausePage)
+        // restored only when back has gone to the pause menu (the back button has popped it).
+        if (FutileMain.instance.currentPage is InGamePausePage)
         {
             //revert to old data
             PlayerPrefs.SetInt("AlleyInUse", recordAlley);

@@ -220,8 +220,9 @@ public class GameTests
 	[Fact]
 	public void PauseButtonAndEscapeOpenThePausePage()
 	{
-		PlayerPrefsX.SetIntArray("AlleyUnlocked", Enumerable.Repeat(1, 10).ToArray());
 		StartGame();
+		// Every alley bought (the carousel reads them when first shown).
+		PlayerPrefsX.SetIntArray("AlleyUnlocked", Enumerable.Repeat(1, 10).ToArray());
 		Launcher.Do("key Escape");
 		Assert.IsType<InGamePausePage>(Page);
 		Launcher.Do("press Resume Game");

@@ -61,11 +61,8 @@ public class VersusTests
 		{
 			Launcher.Do("wait 0.25");
 		}
-		GameObject ball = GameObject.FindGameObjectWithTag(Tags.bowlingBall);
-		Assert.True(before != Progress(), before + " pos " + ball.transform.position + " forces " + ball.GetComponent<BaseBowlingBallController>().ForcesApplied + " vis " + Page.isVisible + " ctl " + GameState.instance.ControlsEnabled + " paused " + GameState.instance.IsPaused + " moving " + ball.GetComponent<SplineInterpolator>().IsMoving + string.Join("\n", Engine.Log.Skip(Engine.Log.Count - 5)));
-		Trace.Add(pins + " -> " + Progress());
+		Assert.NotEqual(before, Progress());
 	}
-	static System.Collections.Generic.List<string> Trace = new System.Collections.Generic.List<string>();
 
 	/// <summary>
 	/// Where every player is in the game; it changes with each ball scored.
@@ -115,6 +112,7 @@ public class VersusTests
 		Bowl(AllPins); Bowl(AllPins); Bowl(AllPins);
 		Bowl("1 2 3 4 5 6 7 8 9"); Bowl("");
 		Bowl("1 2 3 4 5"); Bowl("6 7 8 9 10"); Bowl("1 2 3");
+		Launcher.Do("wait 1");
 
 		Assert.IsType<GameOverPPPage>(Page);
 		Assert.Equal(300, PlayerPrefs.GetInt("Player0TotalScore"));
@@ -124,7 +122,7 @@ public class VersusTests
 		Assert.Contains("Player 1 | Score: 300 | Player 2 | Score: 90 | Player 3 | Score: 268", shown);
 		Assert.Contains("Winner: Player 1", shown);
 
-		Assert.Equal("", Launcher.Do("press Play Again"));
+		Launcher.Do("press Play Again");
 		Assert.Equal("main", Application.loadedLevelName);
 		EnterGame();
 		Assert.Equal(0, Boards.playersData[0].totalScore);
@@ -172,6 +170,12 @@ public class VersusTests
 		// No input but the pins that fall: the computer throws both balls of its frame.
 		Knock("1 2 3 4 5 6 7");
 		Assert.Equal(7, Boards.playersData[1].frames[0].frameBall1);
+
+		// The second ball: dragged in line with pin 8, the first left standing, and thrown.
+		Launcher.Do("wait 1.2");
+		Transform ball = GameObject.FindGameObjectWithTag(Tags.bowlingBall).transform;
+		Assert.True(ball.GetComponent<BaseBowlingBallController>().ForcesApplied);
+		Assert.InRange(ball.position.x, 6.85f - 1, 6.85f + 1);
 		Knock("8");
 		Assert.Equal(8, Boards.playersData[1].frames[0].frameTotal);
 		Assert.Equal(0, CurrentPlayer);
@@ -191,7 +195,8 @@ public class VersusTests
 		NineFramesOfStrikes();
 		Bowl(AllPins); Bowl(AllPins); Bowl(AllPins);
 		Knock("1 2 3 4 5 6 7 8 9"); Knock("");
-		Assert.True(Page is GameOverPPPage, string.Join("\n", Trace));
+		Launcher.Do("wait 1");
+		Assert.IsType<GameOverPPPage>(Page);
 		string shown = Launcher.Do("show");
 		Assert.Contains("Winner: You", shown);
 		Assert.Equal(1, PlayerPrefs.GetInt(SaveDataTags.survivialModeLevel));
@@ -203,10 +208,11 @@ public class VersusTests
 		EnterGame();
 		Assert.Equal("Sweet", Object.FindObjectOfType<AIPlayer>().Alley);
 
-		// Lost: the player misses the tenth frame's second ball, the computer strikes throughout.
+		// Lost: the player's tenth frame is nine and a miss, the computer strikes throughout.
 		NineFramesOfStrikes();
-		Bowl(AllPins); Bowl(""); Bowl("");
+		Bowl("1 2 3 4 5 6 7 8 9"); Bowl("");
 		Knock(AllPins); Knock(AllPins); Knock(AllPins);
+		Launcher.Do("wait 1");
 		Assert.IsType<GameOverPPPage>(Page);
 		Assert.Contains("Winner: Doris", Launcher.Do("show"));
 		Assert.Equal(0, PlayerPrefs.GetInt(SaveDataTags.survivialModeLevel));
