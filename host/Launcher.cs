@@ -39,6 +39,8 @@ public static class Launcher
 	public static void Boot(string prefsPath = null)
 	{
 		Engine.Reset();
+		// A new run: the help pages' once-per-run flags start again.
+		Activation.isActiveSingle = Activation.isActiveMultiplayer = Activation.isActivePractice = false;
 		_urlsShown = _logShown = _soundsShown = 0;
 		Scenes.Register();
 		PlayerPrefs.FilePath = prefsPath;

@@ -69,7 +69,6 @@ public class GameTests
 	[Fact]
 	public void HelpShowsOncePerRunThenTheInGamePage()
 	{
-		Activation.isActiveSingle = false;
 		Launcher.Boot();
 		Launcher.Do("press Play");
 		Launcher.Do("press Start");
