@@ -228,8 +228,8 @@ public class ScoreBoardCalculator : MonoBehaviour
         {
             return true;
         }
-        //AFTER FRAME 10, NEED TO MIX BONUS THROW WITH THROW TWO FOR SPARE
-        else if (_score.currentFrame == 11 && _score.frames[_score.currentFrame-_arrayOffset - _arrayOffset].frameBall1 + bowlPinCount == _strike)
+        //AFTER FRAME 10, NEED TO MIX BONUS THROW WITH THROW TWO FOR SPARE (NOT AFTER A STRIKE)
+        else if (_score.currentFrame == 11 && !_score.frames[_score.currentFrame-_arrayOffset - _arrayOffset].isStrike && _score.frames[_score.currentFrame-_arrayOffset - _arrayOffset].frameBall1 + bowlPinCount == _strike)
         {
             return true;
         }

@@ -184,6 +184,17 @@ public class GameTests
 	}
 
 	[Fact]
+	public void ATenthFrameStrikeThenAMissIsNoSpareAndEarnsTheThirdBall()
+	{
+		StartGame();
+		Bowl(Enumerable.Repeat(All, 9).ToArray());
+		Bowl(All, "", "1 2 3 4 5");
+		Assert.IsType<GameOverPage>(Page);
+		Assert.False(Score.frames[10].isSpare);
+		Assert.Equal(275, Score.totalScore);
+	}
+
+	[Fact]
 	public void ThePinScanCountsInTwoPasses()
 	{
 		StartGame();
