@@ -62,7 +62,7 @@ public static class Launcher
 		switch (words[0])
 		{
 		case "press":
-			if (!VisibleButtons().Any(b => ButtonText(b) == rest))
+			if (!Futile.VisibleNodes<FButton>().Any(b => ButtonText(b) == rest))
 			{
 				return "no visible button '" + rest + "'\n";
 			}
@@ -152,38 +152,8 @@ public static class Launcher
 	/// </summary>
 	public static Vector2 PixelOf(string buttonText)
 	{
-		FButton button = VisibleButtons().Last(b => ButtonText(b) == buttonText);
-		Vector2 stagePoint = button.LocalToGlobal(button.sprite.textureRect.center);
-		return new Vector2(stagePoint.x * Futile.displayScale + Futile.screen.pixelWidth * 0.5f,
-		                   stagePoint.y * Futile.displayScale + Futile.screen.pixelHeight * 0.5f);
-	}
-
-	/// <summary>
-	/// The nodes on the stage that are drawn, in drawing order (the last is on top).
-	/// </summary>
-	private static IEnumerable<FNode> VisibleNodes(FContainer container)
-	{
-		for (int i = 0; i < container.GetChildCount(); i++)
-		{
-			FNode node = container.GetChildAt(i);
-			if (!node.isVisible)
-			{
-				continue;
-			}
-			yield return node;
-			if (node is FContainer && !(node is FButton))
-			{
-				foreach (FNode child in VisibleNodes((FContainer)node))
-				{
-					yield return child;
-				}
-			}
-		}
-	}
-
-	private static IEnumerable<FButton> VisibleButtons()
-	{
-		return Futile.stage == null ? Enumerable.Empty<FButton>() : VisibleNodes(Futile.stage).OfType<FButton>();
+		FButton button = Futile.VisibleNodes<FButton>().Last(b => ButtonText(b) == buttonText);
+		return Futile.StageToScreen(button.LocalToGlobal(button.hitRect.center));
 	}
 
 	/// <summary>
@@ -200,11 +170,8 @@ public static class Launcher
 		FutileMain main = FutileMain.instance;
 		shown.AppendLine("level: " + Application.loadedLevelName);
 		shown.AppendLine("page: " + (main != null && main.currentPage != null ? main.currentPage.GetType().Name + (main.currentPage.isVisible ? "" : " (hidden)") : "none"));
-		if (Futile.stage != null)
-		{
-			shown.AppendLine("labels: " + string.Join(" | ", VisibleNodes(Futile.stage).OfType<FLabel>().Select(l => l.text).Where(t => t.Length > 0)));
-			shown.AppendLine("buttons: " + string.Join(" | ", VisibleButtons().Select(ButtonText)));
-		}
+		shown.AppendLine("labels: " + string.Join(" | ", Futile.VisibleNodes<FLabel>().Where(l => !(l.container is FButton) && l.text.Length > 0).Select(l => l.text)));
+		shown.AppendLine("buttons: " + string.Join(" | ", Futile.VisibleNodes<FButton>().Select(ButtonText)));
 		if (GUI.Shown.Count > 0)
 		{
 			shown.AppendLine("on-screen: " + string.Join(" | ", GUI.Shown));

@@ -87,15 +87,6 @@ public class PurchaseMenuItems : FContainer
 					scaling = false;
 				}
 			));
-			if(video != null)
-			Go.to(video, 0.2f, new GoTweenConfig()
-				.setIterations(4, GoLoopType.PingPong)
-				.floatProp("scale", 1.25f, false)
-				.onComplete(delegate(AbstractGoTween theTween)
-				{
-					scaling = false;
-				}
-			));
 			scaling = true;
 		}
 	}

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -10,22 +9,6 @@ using Xunit;
 public class StoreTests
 {
 	private static AB2Page Page { get { return FutileMain.instance.currentPage; } }
-
-	private static IEnumerable<FNode> Nodes(FContainer container)
-	{
-		for (int i = 0; i < container.GetChildCount(); i++)
-		{
-			FNode node = container.GetChildAt(i);
-			yield return node;
-			if (node is FContainer)
-			{
-				foreach (FNode child in Nodes((FContainer)node))
-				{
-					yield return child;
-				}
-			}
-		}
-	}
 
 	/// <summary>
 	/// Title -> selection, the alley list swiped one step to Neptune (2000 coins), Buy.
@@ -65,7 +48,7 @@ public class StoreTests
 		Assert.IsType<PurchaseWindowPage>(Page);
 		Assert.Equal(1999, PlayerPrefs.GetInt("TotalCoinsInGame"));
 		Assert.False(GameObject.Find("LevelSelection").GetComponent<ItemListHandler>().UnlockedItem(1));
-		FButton buyCoins = Nodes(Futile.stage).OfType<FButton>().Single(b => b.sprite.element.name == "ButtonBuyCoins");
+		FButton buyCoins = Futile.VisibleNodes<FButton>().Single(b => b.sprite.element.name == "ButtonBuyCoins");
 		Assert.True(buyCoins.scale > 1);
 
 		Launcher.Do("press ButtonBuyCoins");
