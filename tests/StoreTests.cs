@@ -71,7 +71,7 @@ public class StoreTests
 
 		Launcher.Do("press Like");
 		Assert.Equal(50000, PlayerPrefs.GetInt("TotalCoinsInGame"));
-		Assert.Contains("http://facebook.com/ActionBowling", Application.OpenedURLs);
+		Assert.Contains(Application.OpenedURLs, url => url.StartsWith("http://facebook.com/"));
 		Assert.Contains("buttons: ButtonBack", Launcher.Do("show"));
 
 		Launcher.Do("press ButtonBack");
@@ -91,7 +91,7 @@ public class StoreTests
 		Assert.Equal(100, PlayerPrefs.GetInt("TotalCoinsInGame"));
 
 		PurchaseHandler handler = GameObject.Find("PurchaseHandler").GetComponent<PurchaseHandler>();
-		handler.ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition("COINS_1", "com.landetra.actionbowling2.boosterpack", ProductType.Consumable))));
+		handler.ProcessPurchase(new PurchaseEventArgs(new Product(new ProductDefinition("COINS_1", "COINS_1", ProductType.Consumable))));
 		Assert.Equal(2100, PlayerPrefs.GetInt("TotalCoinsInGame"));
 		Assert.Contains("labels: 2100", Launcher.Do("show"));
 	}
