@@ -288,6 +288,7 @@ public class FutileMain : MonoBehaviour {
 		if(pageToCreate != null)
 		{
 			_currentPageType = pageType;
+			PlayerPrefsX.SetBool("HomeMenu", pageType == AB2PageType.TitlePage);
 			_currentPage = pageToCreate;		
 			_stage.AddChild(_currentPage);
 		

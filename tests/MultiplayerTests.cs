@@ -141,6 +141,20 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void TheNativeBackButtonQuitsOnlyOnTheHomeMenu()
+	{
+		Launcher.Boot();
+		Launcher.Do("press ButtonSettings");
+		Native("AppOperations BackButtonPressed");
+		Assert.False(Application.QuitRequested);
+
+		Native("BackButtonPressed x");
+		Assert.IsType<TitlePage>(FutileMain.instance.currentPage);
+		Launcher.Do("native Futile AppOperations BackButtonPressed");
+		Assert.True(Application.QuitRequested);
+	}
+
+	[Fact]
 	public void ActivateRateUsSavesBothFlags()
 	{
 		Launcher.Boot();
