@@ -29,22 +29,10 @@ public class AIPlayer : MonoBehaviour
 
 	private int _averageScore;
 
-	public int AverageScore
-	{
-		get { return _averageScore; }
-	}
-
 	void Awake()
 	{
 		string[] ordering = PlayerPrefsX.GetStringArray(SaveDataTags.survivalOrdering);
-		int level = PlayerPrefs.GetInt(SaveDataTags.survivialModeLevel);
-
-		if (level < 0 || level >= ordering.Length)
-			return;
-
-		TinyJSON.Variant profile = ActionBowling.Utilities.PlayerProfile(ordering[level]);
-		if (profile == null)
-			return;
+		TinyJSON.Variant profile = ActionBowling.Utilities.PlayerProfile(ordering[PlayerPrefs.GetInt(SaveDataTags.survivialModeLevel)]);
 
 		Alley = (string)profile[JSONKeys.favouriteAlley];
 		BowlingBallName = (string)profile[JSONKeys.ballOfChoice];
