@@ -298,7 +298,8 @@ public class MultiplayerSelectCoverFlow : MonoBehaviour
 
         MoveToPreviousMatch(matchID);
 
-        _deleted = false;
+        // As in Start: with no cards left, Update skips all work.
+        _deleted = items.Length == 0;
     }
 
     public GameObject RetrieveObject()

@@ -110,6 +110,19 @@ public class MultiplayerTests
 	}
 
 	[Fact]
+	public void RemovingTheLastCardLeavesTheCarouselEmptyAndStill()
+	{
+		string[] over = { "2", "0", "3", "2", "3", "200", "10", "3", "10", "150", "8", "2", "10", "Ann", "Bob", "Bob" };
+		OpenNetworkPage(over);
+		Launcher.Do("gui Remove Match");
+		Launcher.Do("wait 1");
+
+		Assert.DoesNotContain(Engine.Objects, o => o.GetComponent<GameIDScript>() != null);
+		Assert.DoesNotContain(Engine.Log, line => line.Contains("Exception"));
+		Assert.Contains("on-screen: New Game", Launcher.Do("show"));
+	}
+
+	[Fact]
 	public void RematchSetsTheMatchToLoad()
 	{
 		OpenNetworkPage(new[] { "2", "0", "3", "2", "3", "200", "10", "3", "10", "150", "8", "2", "10", "Ann", "Bob", "Bob" });
