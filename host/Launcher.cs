@@ -13,7 +13,7 @@ using UnityEngine;
 public static class Launcher
 {
 	private const float settleSeconds = 0.5f;
-	private static int _urlsShown, _logShown, _soundsShown;
+	private static int _urlsShown, _logShown, _soundsShown, _adsShown;
 
 	public static void Main(string[] args)
 	{
@@ -42,6 +42,7 @@ public static class Launcher
 		// A new run: the help pages' once-per-run flags start again.
 		Activation.isActiveSingle = Activation.isActiveMultiplayer = Activation.isActivePractice = false;
 		_urlsShown = _logShown = _soundsShown = 0;
+		_adsShown = Heyzap.HeyzapAds.Asked.Count;
 		Scenes.Register();
 		PlayerPrefs.FilePath = prefsPath;
 		Application.LoadLevel("MainMenu");
@@ -189,6 +190,7 @@ public static class Launcher
 		shown.AppendLine("sounds: " + string.Join(", ", FSoundManager.soundsPlayed.Skip(_soundsShown)));
 		_soundsShown = FSoundManager.soundsPlayed.Count;
 		AppendNew(shown, "url opened: ", Application.OpenedURLs, ref _urlsShown);
+		AppendNew(shown, "ad asked: ", Heyzap.HeyzapAds.Asked, ref _adsShown);
 		AppendNew(shown, "log: ", Engine.Log, ref _logShown);
 		return shown.ToString();
 	}

@@ -13,11 +13,6 @@ public class SplineInterpolator : MonoBehaviour
     private float _speed;
     private bool _isMoving;
 
-    public bool IsMoving
-    {
-        get { return _isMoving; }
-    }
-
     /// <summary>
     /// Starts at the first point and moves through the rest at speed units per second.
     /// </summary>

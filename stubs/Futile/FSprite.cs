@@ -1,6 +1,6 @@
 // Stand-in for the Futile 2D framework's sprites and labels (FSprite, FLabel, FAtlasElement). Not the real
-// Futile: nothing is drawn; every atlas element is a blank placeholder of one fixed size, labels measure
-// their text with a fixed character size.
+// Futile: nothing is drawn; every atlas element is a blank placeholder of one fixed size unless the start
+// gives it a size.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -39,8 +39,6 @@ public class FSprite : FNode
 	public void SetElementByName(string elementName) { _element = new FAtlasElement(elementName); }
 
 	public Color color { get { return _color; } set { _color = value; } }
-	public float anchorX { get { return _anchorX; } set { _anchorX = value; } }
-	public float anchorY { get { return _anchorY; } set { _anchorY = value; } }
 
 	public void SetAnchor(float newX, float newY) { _anchorX = newX; _anchorY = newY; }
 	public void SetAnchor(Vector2 newAnchor) { SetAnchor(newAnchor.x, newAnchor.y); }
@@ -70,10 +68,6 @@ public class FSprite : FNode
 
 public class FLabel : FNode
 {
-	/// <summary>Placeholder metrics, in points.</summary>
-	public const float CharWidth = 10f;
-	public const float LineHeight = 20f;
-
 	protected string _fontName;
 	protected string _text;
 	protected float _anchorX = 0.5f;
@@ -86,25 +80,9 @@ public class FLabel : FNode
 		_text = text ?? "";
 	}
 
-	public string fontName { get { return _fontName; } }
 	public string text { get { return _text; } set { _text = value ?? ""; } }
 	public Color color { get { return _color; } set { _color = value; } }
-	public float anchorX { get { return _anchorX; } set { _anchorX = value; } }
-	public float anchorY { get { return _anchorY; } set { _anchorY = value; } }
 
 	public void SetAnchor(float newX, float newY) { _anchorX = newX; _anchorY = newY; }
 	public void SetAnchor(Vector2 newAnchor) { SetAnchor(newAnchor.x, newAnchor.y); }
-
-	/// <summary>The text's rect in this label's own space: CharWidth a character of the longest line, LineHeight a line.</summary>
-	public Rect textRect
-	{
-		get
-		{
-			string[] lines = _text.Split('\n');
-			int longest = 0;
-			foreach (string line in lines) if (line.Length > longest) longest = line.Length;
-			float w = longest * CharWidth, h = lines.Length * LineHeight;
-			return new Rect(-_anchorX * w, -_anchorY * h, w, h);
-		}
-	}
 }

@@ -48,7 +48,6 @@ namespace UnityEngine
         public static bool autorotateToPortrait, autorotateToPortraitUpsideDown, autorotateToLandscapeLeft = true, autorotateToLandscapeRight = true;
         public static int sleepTimeout = -2;
         static Screen() { Reset(); }
-        public static void SetSize(int w, int h) { width = w; height = h; }
         internal static void Reset() { width = 1136; height = 640; orientation = ScreenOrientation.LandscapeLeft; }
     }
 
