@@ -52,13 +52,12 @@ public class StatisticsPage : AB2Page
 
     private void HandleResetButtonRelease(FButton button)
     {
-        // Only these keys are zeroed here; the label for gutters reads "Most Gutters", which this
-        // list does not include.
         PlayerPrefs.SetInt("Best Score", 0);
         PlayerPrefs.SetInt("Average Score", 0);
         PlayerPrefs.SetInt("Most Strikes", 0);
         PlayerPrefs.SetInt("Most Spares", 0);
         PlayerPrefs.SetInt("Number of Gutters", 0);
+        PlayerPrefs.SetInt("Most Gutters", 0);
         PlayerPrefs.SetInt("Most Strikes In Row", 0);
         PlayerPrefs.SetInt("Most Spares In Row", 0);
         PlayerPrefs.SetInt("Frames Bowled", 0);

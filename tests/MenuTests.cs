@@ -63,6 +63,7 @@ public class MenuTests
 		Launcher.Boot();
 		PlayerPrefs.SetInt("Best Score", 187);
 		PlayerPrefs.SetInt("Number of Gutters", 4);
+		PlayerPrefs.SetInt("Most Gutters", 11);
 		Launcher.Do("press Play");
 		Launcher.Do("press Statistics");
 		Assert.Contains("Best Score: 187", Launcher.Do("show"));
@@ -72,6 +73,7 @@ public class MenuTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Best Score"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Number of Gutters"));
 		Assert.Contains("Best Score: 0", Launcher.Do("show"));
+		Assert.Contains("Most Gutters: 0", Launcher.Do("show"));
 	}
 
 	[Fact]
