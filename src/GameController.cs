@@ -347,14 +347,7 @@ public class GameController : MonoBehaviour
 
     private bool AllPlayersFinished()
     {
-        for (int i = 0; i < _scoreBoardData.playersData.Count; i++)
-        {
-            if (!_scoreBoardData.playersData[i].gameFinished)
-            {
-                return false;
-            }
-        }
-        return true;
+        return _scoreBoardData.playersData.TrueForAll(player => player.gameFinished);
     }
 
     #endregion
