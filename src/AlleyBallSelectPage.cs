@@ -113,6 +113,7 @@ public class AlleyBallSelectPage : AB2Page
         {
             AlleyBallSelectItemsMultiplayer buttons = new AlleyBallSelectItemsMultiplayer();
             AddChild(buttons);
+            buttons.Okay.SignalRelease += HandleExtraCarouselButtonRelease;
         }
         else if (FutileMain.instance.BackRecord.Peak() == AB2PageType.VLFinalPage)
         {

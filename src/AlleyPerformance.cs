@@ -68,7 +68,9 @@ public class AlleyPerformance : MonoBehaviour
 		for (int i = 0; i < go.Length; i++) {
 			if (go [i].GetComponent<Renderer> ()) {
 				if (go [i].GetComponent<Renderer> ().material.GetFloat ("_ReflectionAlpha") < 0) {
-					go [i].GetComponent<MirrorReflection> ().enabled = false;
+					if (go [i].GetComponent<MirrorReflection> ()) {
+						go [i].GetComponent<MirrorReflection> ().enabled = false;
+					}
 					go [i].GetComponent<Renderer> ().enabled = false;
 					CancelInvoke ();
 				} else {

@@ -174,7 +174,7 @@ public class BaseBallDragging : MonoBehaviour
 						_canGrabBowlingBall = true;
 						GetComponent<Rigidbody>().isKinematic = true;
 						GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezePositionY;					
-						GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotationX 
+						GetComponent<Rigidbody>().constraints |= RigidbodyConstraints.FreezeRotationX 
 								| RigidbodyConstraints.FreezeRotationY 
 								| RigidbodyConstraints.FreezeRotationZ;	
 				}
@@ -182,8 +182,8 @@ public class BaseBallDragging : MonoBehaviour
 
 		private Vector3 AdjustYPosition (Vector3 movePosition)
 		{
-				if (transform.position.y > -35f && transform.position.y < -45.0f) {
-				} else if (transform.position.y > -45.0f && transform.position.y < -80f) {
+				if (transform.position.y < -35f && transform.position.y > -45.0f) {
+				} else if (transform.position.y < -45.0f && transform.position.y > -80f) {
 						movePosition = new Vector3 (movePosition.x, movePosition.y, movePosition.z * 0.5f);
 				} else if (transform.position.y > -80f) {
 						movePosition = new Vector3 (movePosition.x, movePosition.y, movePosition.z * 0.25f);

@@ -67,8 +67,9 @@ public class BowlWithFriendsPage : AB2Page
 
     private void HandleVSButtonRelease(FButton button)
     {
-        // Versus computer goes straight to the survival ladder with multiplayer off; PassAndPlay
-        // is left as it was.
+        // Versus computer goes straight to the survival ladder with multiplayer and pass-and-play
+        // off.
+        FutileMain.instance.PassAndPlay = false;
         FutileMain.instance.IsMultiplayer = false;
         FutileMain.instance.BackRecord.AddBackRecord(AB2PageType.BowlingWithFriendsPage);
         FutileMain.instance.GoToPage(AB2PageType.SurvivalModePage);

@@ -54,7 +54,8 @@ public class CameraController : MonoBehaviour
     void SyncObjects ()
     {
         _startCamera = GameObject.FindGameObjectWithTag(Tags.secondaryCamera);
-        _bowlingBall = GameObject.FindGameObjectWithTag (Tags.bowlingBall).GetComponent<Transform>();
+        GameObject bowlingBall = GameObject.FindGameObjectWithTag (Tags.bowlingBall);
+        _bowlingBall = bowlingBall ? bowlingBall.GetComponent<Transform>() : null;
         
     }
     

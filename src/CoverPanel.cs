@@ -16,9 +16,8 @@ public class CoverPanel : MonoBehaviour
         GameInput();
         if (moveLogo == true)
         {
-            // This sets the position, not adds to it, so the panel sits at a small offset left of
-            // the origin each frame.
-            this.gameObject.transform.position = Vector3.left * Time.deltaTime;
+            // Slides the panel left a little further each frame.
+            this.gameObject.transform.position += Vector3.left * Time.deltaTime;
         }
 	}
     

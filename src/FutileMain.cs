@@ -80,7 +80,7 @@ public class FutileMain : MonoBehaviour {
 		
 		// Runs after GoToPage, which creates the page at once when no page exists yet, so
 		// _currentPage is set by this point.
-		if(_initalPageType == AB2PageType.InGamePage){
+		if(_currentPageType == AB2PageType.InGamePage){
 		
 			// hide the pages by default so not to spoil the surprise for other bowlers.
 			SetPageVisible(false);

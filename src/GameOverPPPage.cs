@@ -144,9 +144,7 @@ public class GameOverPPPage : AB2Page
 					total += averageArray [i];
 				}
 
-				// Integer division truncates, so the Mathf.Round that follows has nothing left to
-				// round. For example, scores of 150 and 151 give 301 / 2 = 150.
-				int average = total / averageArray.Count;
+				float average = (float)total / averageArray.Count;
 
 				PlayerPrefs.SetInt (SaveDataTags.survivalAverage, Convert.ToInt32 (Mathf.Round (average)));
 				PlayerPrefsX.SetIntArray (SaveDataTags.survivalAverageRecord, averageArray.ToArray ());

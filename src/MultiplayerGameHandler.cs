@@ -301,7 +301,7 @@ public class MultiplayerGameHandler : MonoBehaviour
 
             string imageString = Text.image + (curIndex + 1);
             gamePlate.transform.Find(imageString).GetComponent<Renderer>().enabled = false;
-            gamePlate.transform.Find(curString).gameObject.SetActiveRecursively(false);
+            gamePlate.transform.Find(imageString).gameObject.SetActiveRecursively(false);
         }
     }
 

@@ -297,11 +297,20 @@ public class GameTests
 		Assert.True(start.enabled);
 		Assert.True(Page.isVisible);
 
+		// The cover panel has slid away since the help page was tapped.
+		Assert.True(GameObject.Find("CoverPanel").transform.position.x < -3);
+
 		Material floor = GameObject.Find("AlleyFloor").GetComponent<Renderer>().material;
+		// A floor with no reflection script of its own, its reflection already faded out.
+		GameObject plainFloor = new GameObject("PlainFloor");
+		plainFloor.tag = Tags.alleyFloor;
+		plainFloor.AddComponent<Renderer>().material.SetFloat("_ReflectionAlpha", -0.01f);
 		Launcher.Do("wait 3");
 		Assert.Equal(1f, floor.GetFloat("_ReflectionAlpha"));
 		Application.targetFrameRate = 20;
 		Launcher.Do("wait 4");
 		Assert.True(floor.GetFloat("_ReflectionAlpha") < 1f);
+		Assert.False(plainFloor.GetComponent<Renderer>().enabled);
+		Assert.DoesNotContain(Engine.Log, line => line.Contains("Exception"));
 	}
 }

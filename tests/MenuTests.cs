@@ -110,6 +110,29 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void VersusFromTheFriendsPageEndsPassAndPlayAndOkayFromTheLadderHidesTheCarousel()
+	{
+		Launcher.Boot();
+		FutileMain.instance.GoToPage(AB2PageType.BowlingWithFriendsPage);
+		Engine.Run(0.5f);
+		Launcher.Do("press Pass and Play");
+		Assert.True(FutileMain.instance.PassAndPlay);
+		Launcher.Do("key Escape");
+		Launcher.Do("press VS Computer");
+		Assert.IsType<SurvivalModePage>(Page);
+		Assert.False(FutileMain.instance.PassAndPlay);
+
+		FutileMain.instance.BackRecord.AddBackRecord(AB2PageType.SurvivalModePage);
+		FutileMain.instance.GoToPage(AB2PageType.AlleyBallSelectPage);
+		Engine.Run(0.5f);
+		Transform carousel = GameObject.Find("Selection").transform;
+		Assert.True(carousel.GetChild(0).gameObject.activeSelf);
+		Launcher.Do("press Okay");
+		Assert.False(carousel.GetChild(0).gameObject.activeSelf);
+		Assert.False(carousel.GetChild(1).gameObject.activeSelf);
+	}
+
+	[Fact]
 	public void PagesNoButtonLeadsToAreBuiltWhenAskedFor()
 	{
 		Launcher.Boot();
