@@ -21,7 +21,7 @@ public class AlleyBallSelectPage : AB2Page
     public override void Start()
     {
         carousel = GameObject.Find("Selection");
-        IsCarouselVisible(true);
+        SetCarouselVisible(true);
 
         coinIndicator = new CoinIndicator();
         AddChild(coinIndicator);
@@ -123,10 +123,10 @@ public class AlleyBallSelectPage : AB2Page
 
     private void HandleExtraCarouselButtonRelease(FButton button)
     {
-        IsCarouselVisible(false);
+        SetCarouselVisible(false);
     }
 
-    private void IsCarouselVisible(bool isVisible)
+    private void SetCarouselVisible(bool isVisible)
     {
         carousel.transform.GetChild(0).gameObject.SetActiveRecursively(isVisible);
         carousel.transform.GetChild(1).gameObject.SetActiveRecursively(isVisible);

@@ -46,10 +46,10 @@ public class AlleyPerformance : MonoBehaviour
 			return;
 		}
 
-		GameObject[] go = GameObject.FindGameObjectsWithTag (Tags.alleyFloor);
-		for (int i = 0; i < go.Length; i++) {
-			if (go [i].GetComponent<MirrorReflection> ()) {
-				go [i].GetComponent<MirrorReflection> ().m_TextureSize /= 2;
+		GameObject[] floors = GameObject.FindGameObjectsWithTag (Tags.alleyFloor);
+		for (int i = 0; i < floors.Length; i++) {
+			if (floors [i].GetComponent<MirrorReflection> ()) {
+				floors [i].GetComponent<MirrorReflection> ().m_TextureSize /= 2;
 			}
 		}
 		_textureResizeCounter++;
@@ -64,17 +64,17 @@ public class AlleyPerformance : MonoBehaviour
 	void DisableReflection ()
 	{
 		_disabled = true;
-		GameObject[] go = GameObject.FindGameObjectsWithTag (Tags.alleyFloor);
-		for (int i = 0; i < go.Length; i++) {
-			if (go [i].GetComponent<Renderer> ()) {
-				if (go [i].GetComponent<Renderer> ().material.GetFloat ("_ReflectionAlpha") < 0) {
-					if (go [i].GetComponent<MirrorReflection> ()) {
-						go [i].GetComponent<MirrorReflection> ().enabled = false;
+		GameObject[] floors = GameObject.FindGameObjectsWithTag (Tags.alleyFloor);
+		for (int i = 0; i < floors.Length; i++) {
+			if (floors [i].GetComponent<Renderer> ()) {
+				if (floors [i].GetComponent<Renderer> ().material.GetFloat ("_ReflectionAlpha") < 0) {
+					if (floors [i].GetComponent<MirrorReflection> ()) {
+						floors [i].GetComponent<MirrorReflection> ().enabled = false;
 					}
-					go [i].GetComponent<Renderer> ().enabled = false;
+					floors [i].GetComponent<Renderer> ().enabled = false;
 					CancelInvoke ();
 				} else {
-					go [i].GetComponent<Renderer> ().material.SetFloat ("_ReflectionAlpha", go [i].GetComponent<Renderer> ().material.GetFloat ("_ReflectionAlpha") - 0.01f);
+					floors [i].GetComponent<Renderer> ().material.SetFloat ("_ReflectionAlpha", floors [i].GetComponent<Renderer> ().material.GetFloat ("_ReflectionAlpha") - 0.01f);
 				}
 			}
 		}

@@ -72,8 +72,8 @@ public class BaseBallDragging : MonoBehaviour
 
 			// Only the first touch is read.
 			if (Input.touchCount > 0) {
-					Touch Touchs = Input.touches [0];
-					switch (Touchs.phase) {
+					Touch touch = Input.touches [0];
+					switch (touch.phase) {
 					case TouchPhase.Began:
 							// Grabbing is allowed only after the ball has touched the floor, as
 							// set in OnCollisionEnter.
@@ -81,7 +81,7 @@ public class BaseBallDragging : MonoBehaviour
 									// Any exception from the handler is swallowed, so that touch
 									// is simply ignored for the frame.
 									try {
-											TouchDown (Touchs.position);
+											TouchDown (touch.position);
 									} catch {
 									}
 							}
@@ -89,7 +89,7 @@ public class BaseBallDragging : MonoBehaviour
 					case TouchPhase.Moved:
 							if (_canMove) {
 									try {
-											TouchMoved (Touchs.position);
+											TouchMoved (touch.position);
 									} catch {
 									}
 							}

@@ -12,9 +12,9 @@ public class CreateScoreBoardTexts : MonoBehaviour
 	//Amount of stuff making up the score board texts
 	private const int _amountOfTexts = 33;
 	/// <summary>
-	/// A row holds five items, since the row counters only wrap after reaching this value (0 to 4).
+	/// The last slot of a row: the row counters run from 0 to this value, so a row holds five items.
 	/// </summary>
-	private const int _scoreItemsPerRow = 4;
+	private const int _lastRowSlot = 4;
 
 	//font size of the texts 
 	//New Textmesh System Size
@@ -132,7 +132,7 @@ public class CreateScoreBoardTexts : MonoBehaviour
 												_scoreBoardPanel.transform.position.y + _frameCounterOneInitalOffset.y - _frameCounterOneYSpacing, 
 												_scoreBoardPanel.transform.position.z + _frameCounterOneInitalOffset.z);
 
-			if (_frameCounterCurrentRowAmount < _scoreItemsPerRow)
+			if (_frameCounterCurrentRowAmount < _lastRowSlot)
 			{
 				_frameCounterCurrentRowAmount++;
 			}
@@ -157,7 +157,7 @@ public class CreateScoreBoardTexts : MonoBehaviour
 		frame.transform.position = new Vector3( _scoreBoardPanel.transform.position.x + _frameCounterTwoInitalOffset.x - (_frameCounterCurrentRowAmount * _frameCounterXSpacing),
 												_scoreBoardPanel.transform.position.y + _frameCounterTwoInitalOffset.y - _frameCounterTwoYSpacing, 
 												_scoreBoardPanel.transform.position.z + _frameCounterTwoInitalOffset.z);
-		if (_frameCounterCurrentRowAmount < _scoreItemsPerRow)
+		if (_frameCounterCurrentRowAmount < _lastRowSlot)
 		{
 			_frameCounterCurrentRowAmount++;
 		}
@@ -181,7 +181,7 @@ public class CreateScoreBoardTexts : MonoBehaviour
 		frame.transform.position = new Vector3(_scoreBoardPanel.transform.position.x +  _frameTotalInitalOffset.x - (_frameTotalCurrentRowAmount * _frameTotalXSpacing), 
 											_scoreBoardPanel.transform.position.y + _frameTotalInitalOffset.y - _frameTotalYSpacing, 
 											_scoreBoardPanel.transform.position.z + _frameTotalInitalOffset.z);
-		if (_frameTotalCurrentRowAmount < _scoreItemsPerRow)
+		if (_frameTotalCurrentRowAmount < _lastRowSlot)
 		{
 			_frameTotalCurrentRowAmount++;
 		}
@@ -195,11 +195,11 @@ public class CreateScoreBoardTexts : MonoBehaviour
 	//Instantiate Final/Total Score
 	void CreateTotalScoreAndPosition()
 	{
-		GameObject frame = Instantiate(_scoreBoardTextPrefabLarge);
-		frame.name = playerRef + "FinalScore";
-		frame.GetComponent<TextMesh>().text = string.Empty;
-		frame.transform.parent = transform;
-		frame.transform.position = new Vector3(_scoreBoardPanel.transform.position.x + _totalScoreInitalOffset.x, 
+		GameObject totalScoreText = Instantiate(_scoreBoardTextPrefabLarge);
+		totalScoreText.name = playerRef + "FinalScore";
+		totalScoreText.GetComponent<TextMesh>().text = string.Empty;
+		totalScoreText.transform.parent = transform;
+		totalScoreText.transform.position = new Vector3(_scoreBoardPanel.transform.position.x + _totalScoreInitalOffset.x, 
 											_scoreBoardPanel.transform.position.y + _totalScoreInitalOffset.y, 
 											_scoreBoardPanel.transform.position.z + _totalScoreInitalOffset.z);
 	}
@@ -214,7 +214,7 @@ public class CreateScoreBoardTexts : MonoBehaviour
 		switch (_frameCounterCurrentRowAmount)
 		{
 			//Frame 10/11/12 Ball 1st
-			case _scoreItemsPerRow:
+			case _lastRowSlot:
 				
 				// For example, with the counter at 4 this is 117.5 - (4 * 47.5 - 15.9125) =
 				// -56.5875 from the panel's x.
@@ -225,7 +225,7 @@ public class CreateScoreBoardTexts : MonoBehaviour
 				break;
 
 			//Frame 11/12 Ball 2nd not needed
-			case _scoreItemsPerRow+1:
+			case _lastRowSlot+1:
 				finalFrameVector = new Vector3(_scoreBoardPanel.transform.position.x + _frameCounterTwoInitalOffset.x - (173.375f), 
 					_scoreBoardPanel.transform.position.y + _frameCounterOneInitalOffset.y - _frameCounterOneYSpacing, 
 					_scoreBoardPanel.transform.position.z + _frameCounterOneInitalOffset.z);
@@ -234,7 +234,7 @@ public class CreateScoreBoardTexts : MonoBehaviour
 				break;
 
 			//Frame 12 Second Ball
-			case _scoreItemsPerRow+2: 
+			case _lastRowSlot+2: 
 				finalFrameVector = new Vector3(_scoreBoardPanel.transform.position.x + _frameCounterTwoInitalOffset.x - (190f), 
 					_scoreBoardPanel.transform.position.y + _frameCounterOneInitalOffset.y - _frameCounterOneYSpacing, 
 					_scoreBoardPanel.transform.position.z + _frameCounterOneInitalOffset.z);

@@ -19,7 +19,7 @@ public class FutileMain : MonoBehaviour {
 	/// Seconds for each slide-out and slide-in tween, so a full page change with animation takes
 	/// about twice this.
 	/// </summary>
-	private float _transitionDelay = 0.1f;
+	private float _transitionDuration = 0.1f;
 	
 	private BackRecord _backRecord;
 	private PurchaseType _purchaseRequest;
@@ -238,10 +238,10 @@ public class FutileMain : MonoBehaviour {
 				// that would otherwise swap in at once.
 				if(_currentPageType == AB2PageType.InGamePausePage){
 
-					Go.to(instance.currentPage, _transitionDelay, new GoTweenConfig().
-						onStart(delegate(AbstractGoTween theTwee) {
+					Go.to(instance.currentPage, _transitionDuration, new GoTweenConfig().
+						onStart(delegate(AbstractGoTween theTween) {
 					}).floatProp("x", Futile.screen.width).
-						onComplete(delegate(AbstractGoTween theTwee) {
+						onComplete(delegate(AbstractGoTween theTween) {
 
 						_stage.RemoveChild(_currentPage);
 	
@@ -259,9 +259,9 @@ public class FutileMain : MonoBehaviour {
 					_stage.RemoveChild(_currentPage);
 					CreatePage(pageToCreate, pageType);
 				}else{
-					Go.to(instance.currentPage, _transitionDelay, new GoTweenConfig().
+					Go.to(instance.currentPage, _transitionDuration, new GoTweenConfig().
 						floatProp("x", Futile.screen.width).
-						onComplete(delegate(AbstractGoTween theTwee) {
+						onComplete(delegate(AbstractGoTween theTween) {
 
 							_stage.RemoveChild(_currentPage);
 		
@@ -301,7 +301,7 @@ public class FutileMain : MonoBehaviour {
 				_currentPage.Start();
 			}else{
 				//	create a tween that animates the page making it appear to slide into view.
-				Go.to(instance.currentPage, _transitionDelay, new GoTweenConfig()
+				Go.to(instance.currentPage, _transitionDuration, new GoTweenConfig()
 					.onStart(delegate(AbstractGoTween theTween){
 					
 					//	ask the page to start (this creates all child objects).

@@ -290,7 +290,7 @@ public class GameOverPPPage : AB2Page
 	private void SetupLabel () {
 		float offset = 0;
 		float offsetMultiplier = 2f;
-		float maxLabelSpace = 15f;
+		float labelSpacing = 15f;
 
 		for (int i = 0; i < strings.Count; i++) {
 			label.Add (new FLabel (FutileMain.instance.fontGeneral, strings [i]));
@@ -304,9 +304,9 @@ public class GameOverPPPage : AB2Page
 			// A wider gap follows each score line (odd index), which visually groups the
 			// name/score pairs for up to four players.
 			if (i == 1 || i == 3 || i == 5) {
-				offset -= maxLabelSpace * 1.65f;
+				offset -= labelSpacing * 1.65f;
 			} else {
-				offset -= maxLabelSpace;
+				offset -= labelSpacing;
 			}
 
 		}

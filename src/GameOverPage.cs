@@ -21,9 +21,9 @@ public class GameOverPage : AB2Page
 		// counter is reset to 0 after the prompt, so the cycle repeats: 1, 2 (prompt), 1, 2
 		// (prompt).
 		if (!PlayerPrefsX.GetBool ("NeverRate")) {
-			int chance = PlayerPrefs.GetInt ("SinglePlayThroughs");
-			PlayerPrefs.SetInt ("SinglePlayThroughs", chance + 1);
-			if (chance + 1 == 2) {
+			int playThroughs = PlayerPrefs.GetInt ("SinglePlayThroughs");
+			PlayerPrefs.SetInt ("SinglePlayThroughs", playThroughs + 1);
+			if (playThroughs + 1 == 2) {
 				NativeWrapper.RateGamePopUp ();
 				PlayerPrefs.SetInt ("SinglePlayThroughs", 0);
 			}

@@ -52,7 +52,7 @@ public class MultiplayerGameHandler : MonoBehaviour
 
     private bool _dataLoaded = false;
 
-    private List<GameObject> _tempArray;
+    private List<GameObject> _gamePlates;
 
     public GameObject _gameSlate;
 
@@ -62,7 +62,7 @@ public class MultiplayerGameHandler : MonoBehaviour
         _dataLoaded = false;
         _initialSlateSync = true;
         _initialImageSync = true;
-        _tempArray = new List<GameObject>();
+        _gamePlates = new List<GameObject>();
 
         PlayerPrefs.SetInt("MultiplayerGameSelected", 0);
 
@@ -110,7 +110,7 @@ public class MultiplayerGameHandler : MonoBehaviour
 
                 GameObject gamePlate = (GameObject)Instantiate(_gameSlate);
                 // Cards are kept so they stay reachable after the carousel re-reads them by tag.
-                _tempArray.Add(gamePlate);
+                _gamePlates.Add(gamePlate);
 
                 LoadObject(curMatch, gamePlate, i);
 
@@ -200,14 +200,12 @@ public class MultiplayerGameHandler : MonoBehaviour
     }
 
     /// <summary>
-    /// type 0 means the match is still running. Per-player blocks start at 3 + numPlayers and hold
+    /// gameOver 0 means the match is still running. Per-player blocks start at 3 + numPlayers and hold
     /// 4 fields each. With 2 players, blocks start at 5 and 9, names sit at 13 and 14, and the
     /// current player's name is at 15.
     /// </summary>
-    private void LoadPlayerDataOntoObject(GameObject plate, int numPlayers, string curMatch, int type)
+    private void LoadPlayerDataOntoObject(GameObject plate, int numPlayers, string curMatch, int gameOver)
     {
-        string initialFrameText;
-
         int firstPlayerNameIndex = 3 + numPlayers;
         int frameStatesIndex = 1;
         int lastScoreIndex = 2;
@@ -215,7 +213,7 @@ public class MultiplayerGameHandler : MonoBehaviour
         int combinedOffset = 4;
 
         //Set the next frame
-        if (type == 0)
+        if (gameOver == 0)
         {
             // The shown frame is the smallest frame among players, capped at 10, so it shows the
             // frame not yet finished by everyone.
@@ -231,22 +229,21 @@ public class MultiplayerGameHandler : MonoBehaviour
                 }
             }
 
-            initialFrameText = Text.frame + " " + lowestFrame;
-            ((TextMesh)plate.transform.Find(Text.initial).GetComponent(typeof(TextMesh))).text = initialFrameText;
+            ((TextMesh)plate.transform.Find(Text.initial).GetComponent(typeof(TextMesh))).text = Text.frame + " " + lowestFrame;
         }
         else
         {
             SetupGameOverPlate(plate, 3, curMatch, numPlayers);
         }
 
-        int playerNamesIndex = firstPlayerNameIndex + (4 * numPlayers);
+        int playerNamesIndex = firstPlayerNameIndex + (combinedOffset * numPlayers);
         int animationCount = 0;
 
         for (int i = 0; i < numPlayers; i++)
         {
-            string curPlayer = _matchesData[curMatch][playerNamesIndex + i];
+            string playerName = _matchesData[curMatch][playerNamesIndex + i];
             string curNameString = Text.name + (i + 1);
-            ((TextMesh)plate.transform.Find(curNameString).GetComponent(typeof(TextMesh))).text = curPlayer;
+            ((TextMesh)plate.transform.Find(curNameString).GetComponent(typeof(TextMesh))).text = playerName;
 
             string lastScore = _matchesData[curMatch][firstPlayerNameIndex + (i * combinedOffset)];
             string stateRead = _matchesData[curMatch][firstPlayerNameIndex + (i * combinedOffset) + frameStatesIndex];
@@ -259,14 +256,14 @@ public class MultiplayerGameHandler : MonoBehaviour
             ((TextMesh)plate.transform.Find(scorePlayerString).GetComponent(typeof(TextMesh))).text = curText;
 
             //Animation
-            string currentPlayer = _matchesData[curMatch][playerNamesIndex + numPlayers];
+            string currentPlayerName = _matchesData[curMatch][playerNamesIndex + numPlayers];
             string imageStateString = Text.imageState + (i + 1);
 
-            if (type == 0)
+            if (gameOver == 0)
             {
                 // Only the first player whose name matches the current-player name gets the turn
                 // indicator, so duplicate names light only one slot.
-                if (curPlayer == currentPlayer && animationCount == 0)
+                if (playerName == currentPlayerName && animationCount == 0)
                 {
                     plate.transform.Find(imageStateString).GetComponent<Renderer>().enabled = true;
                     animationCount++;
@@ -413,14 +410,14 @@ public class MultiplayerGameHandler : MonoBehaviour
 
                 string curMatch = _matchIDs[plate.GetComponent<GameIDScript>().numInArray];
 
-                int numPlayers = plate.GetComponent<GameIDScript>().numInArray;
+                int cardIndex = plate.GetComponent<GameIDScript>().numInArray;
 
-                int playersVal = Convert.ToInt32(_matchesData[curMatch][0]);
+                int numPlayers = Convert.ToInt32(_matchesData[curMatch][0]);
 
-                if (!_imagesLoaded[numPlayers])
+                if (!_imagesLoaded[cardIndex])
                 {
-                    _imagesLoaded[numPlayers] = true;
-                    ImagesToModel(plate, playersVal, curMatch);
+                    _imagesLoaded[cardIndex] = true;
+                    ImagesToModel(plate, numPlayers, curMatch);
                 }
             }
             catch
@@ -438,9 +435,7 @@ public class MultiplayerGameHandler : MonoBehaviour
     public string ReturnMatch()
     {
         GameObject plate = GameObject.FindGameObjectWithTag(Tags.multiplayerSelection).GetComponent<MultiplayerSelectCoverFlow>().RetrieveObject();
-        string curMatch = _matchIDs[plate.GetComponent<GameIDScript>().numInArray];
-
-        return curMatch;
+        return _matchIDs[plate.GetComponent<GameIDScript>().numInArray];
     }
 
     /// <summary>

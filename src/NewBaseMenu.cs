@@ -71,17 +71,17 @@ public class NewBaseMenu : MonoBehaviour
         // 1365 px, about 89%. The remaining 11% adds about 71, giving a width of about 711.
         if (_guiRatioY < _guiRatioX)
         {
-            float actualRatioToScreen = _newContextWidth * _guiRatioY;
-            float xPercentageOfScreen = actualRatioToScreen / _actualScreenWidth;
+            float scaledWidth = _newContextWidth * _guiRatioY;
+            float xPercentageOfScreen = scaledWidth / _actualScreenWidth;
             float percentageOfScreenLeft = 1.0f - xPercentageOfScreen;
             float addThisWidth = 640 * percentageOfScreenLeft;
             _newContextWidth = _newContextWidth + addThisWidth;
         }
         else if (_guiRatioX < _guiRatioY)
         {
-            float actualRatioToScreen = _newContextHeight * _guiRatioX;
-            float xPercentageOfScreen = actualRatioToScreen / _actualScreenHeight;
-            float percentageOfScreenLeft = 1.0f - xPercentageOfScreen;
+            float scaledHeight = _newContextHeight * _guiRatioX;
+            float yPercentageOfScreen = scaledHeight / _actualScreenHeight;
+            float percentageOfScreenLeft = 1.0f - yPercentageOfScreen;
             float addThisHeight = 960 * percentageOfScreenLeft;
             _newContextHeight = _newContextHeight + addThisHeight;
         }

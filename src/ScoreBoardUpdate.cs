@@ -40,8 +40,8 @@ public class ScoreBoardUpdate : MonoBehaviour
         //Initialise all scoreboard data. 
         if (PlayerPrefs.GetString ("MultiplayerActive") != "true")
         {
-            int num = PlayerPrefs.GetInt ("numberOfPlayers");
-            for (int i = 0; i < num ; i++)
+            int numberOfPlayers = PlayerPrefs.GetInt ("numberOfPlayers");
+            for (int i = 0; i < numberOfPlayers ; i++)
             {
                 // Player tags are one-based strings, so three players give "1", "2" and "3".
                 string playerTag = string.Format ("{0}" , (i+1));

@@ -87,29 +87,29 @@ public class SettingsPage : AB2Page,FMultiTouchableInterface
     void SetupSliders()
     {
         // Both rails share an x. Music sits at +y and sound mirrors it at -y.
-        Vector2 maximum = new Vector2(background.width*0.2f,background.height*0.15f);
+        Vector2 railPosition = new Vector2(background.width*0.2f,background.height*0.15f);
 
         slideMusic = new FSprite("SliderRail");
-        slideMusic.SetPosition(maximum.x,maximum.y);
+        slideMusic.SetPosition(railPosition.x,railPosition.y);
         panelContainer.AddChild(slideMusic);
 
         slideButtonMusic =  new FButton("SliderDot","SliderDotDown");
-        slideButtonMusic.SetPosition(maximum.x,maximum.y);
+        slideButtonMusic.SetPosition(railPosition.x,railPosition.y);
         panelContainer.AddChild(slideButtonMusic);
         slideButtonMusic.SignalPress += HandleSlideMusicButtonPress;
 
         slideSound = new FSprite("SliderRail");
-        slideSound.SetPosition(maximum.x,-maximum.y);
+        slideSound.SetPosition(railPosition.x,-railPosition.y);
         panelContainer.AddChild(slideSound);
 
         slideButtonSound = new FButton("SliderDot","SliderDotDown");
-        slideButtonSound.SetPosition(maximum.x,-maximum.y);
+        slideButtonSound.SetPosition(railPosition.x,-railPosition.y);
         panelContainer.AddChild(slideButtonSound);
         slideButtonSound.SignalPress += HandleSlideSoundButtonPress;
 
         // This runs after the dots are created, because it moves them along their rails.
-        SetSliderFromSaveData("TrackVolume",slideMusic,slideButtonMusic);
-        SetSliderFromSaveData("SFXVolume",slideSound,slideButtonSound);
+        SetSliderFromSaveData(SaveDataTags.trackVolume,slideMusic,slideButtonMusic);
+        SetSliderFromSaveData(SaveDataTags.sfxVolume,slideSound,slideButtonSound);
     }
 
     /// <summary>
@@ -123,33 +123,33 @@ public class SettingsPage : AB2Page,FMultiTouchableInterface
             if(touch.phase==TouchPhase.Moved)
             {
                 
-                Vector2 screenPostion = panelContainer.GlobalToLocal(touch.position);  
-                screenPostion.x = KeepSlideButtonWithSlider(screenPostion.x);
+                Vector2 touchPosition = panelContainer.GlobalToLocal(touch.position);  
+                touchPosition.x = KeepSlideButtonWithSlider(touchPosition.x);
                 
                 if(moveButtonMusic)
                 {
-                    slideButtonMusic.SetPosition(screenPostion.x,slideButtonMusic.GetPosition().y);
-                    SetSliderAmount("TrackVolume",slideMusic,slideButtonMusic);
+                    slideButtonMusic.SetPosition(touchPosition.x,slideButtonMusic.GetPosition().y);
+                    SetSliderAmount(SaveDataTags.trackVolume,slideMusic,slideButtonMusic);
                     // Music is stopped while dragging and restarted when the touch ends.
                     FSoundManager.StopMusic();
                 }
                 else if(moveButtonSound)
                 {
-                    slideButtonSound.SetPosition(screenPostion.x,slideButtonSound.GetPosition().y);
-                    SetSliderAmount("SFXVolume",slideSound,slideButtonSound);
+                    slideButtonSound.SetPosition(touchPosition.x,slideButtonSound.GetPosition().y);
+                    SetSliderAmount(SaveDataTags.sfxVolume,slideSound,slideButtonSound);
                 }
                 
             }
             else if(touch.phase==TouchPhase.Ended)
             {
                 
-                Vector2 screenPostion = panelContainer.GlobalToLocal(touch.position);  
-                screenPostion.x = KeepSlideButtonWithSlider(screenPostion.x);
+                Vector2 touchPosition = panelContainer.GlobalToLocal(touch.position);  
+                touchPosition.x = KeepSlideButtonWithSlider(touchPosition.x);
                 
                 if(moveButtonMusic)
                 {
-                    slideButtonMusic.SetPosition(screenPostion.x,slideButtonMusic.GetPosition().y);
-                    SetSliderAmount("TrackVolume",slideMusic,slideButtonMusic);
+                    slideButtonMusic.SetPosition(touchPosition.x,slideButtonMusic.GetPosition().y);
+                    SetSliderAmount(SaveDataTags.trackVolume,slideMusic,slideButtonMusic);
 
                     // TitlePage on the back stack means the player came from the menus, so menu
                     // music plays. Otherwise game music plays.
@@ -166,8 +166,8 @@ public class SettingsPage : AB2Page,FMultiTouchableInterface
                 }
                 else if(moveButtonSound)
                 {
-                    slideButtonSound.SetPosition(screenPostion.x,slideButtonSound.GetPosition().y);
-                    SetSliderAmount("SFXVolume",slideSound,slideButtonSound);
+                    slideButtonSound.SetPosition(touchPosition.x,slideButtonSound.GetPosition().y);
+                    SetSliderAmount(SaveDataTags.sfxVolume,slideSound,slideButtonSound);
                     moveButtonSound = false;
                 }
             }
@@ -203,8 +203,8 @@ public class SettingsPage : AB2Page,FMultiTouchableInterface
         float value =   (slider.GetPosition().x+(slider.width*0.5f)-(sliderButton.sprite.width*0.5f)
                 - ((slider.GetPosition().x-(slider.width*0.5f)+(sliderButton.sprite.width*0.5f))))* PlayerPrefs.GetFloat(key);
         
-        float maximum =   (slider.GetPosition().x-(slider.width*0.5f)+(sliderButton.sprite.width*0.5f));
+        float leftEnd =   (slider.GetPosition().x-(slider.width*0.5f)+(sliderButton.sprite.width*0.5f));
         
-        sliderButton.SetPosition(value+maximum,sliderButton.GetPosition().y);
+        sliderButton.SetPosition(value+leftEnd,sliderButton.GetPosition().y);
     }
 }

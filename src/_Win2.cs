@@ -137,9 +137,8 @@ public class PinIndicatorSelector : FContainer, FMultiTouchableInterface
     private void SetupPinNumbers ()
     {
         FSprite temp = new FSprite("ButtonPinIndicator");
-        // Despite the name this holds the full sprite width, not half of it; every offset below is
-        // written as a multiple of this full width.
-        float tempHalf = temp.width;
+        // Every offset below is written as a multiple of this full width.
+        float buttonWidth = temp.width;
 
         // Lays out the ten pin buttons as the standard triangle, pin 1 nearest the bowler at the
         // bottom, then rows of two, three and four going up. The offsets are multiples of the
@@ -148,43 +147,43 @@ public class PinIndicatorSelector : FContainer, FMultiTouchableInterface
         {
             if (i == 0) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(0, -(tempHalf * 1.5f)), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(0, -(buttonWidth * 1.5f)), i + 1));
             } 
             else if (i == 1) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(tempHalf * 0.6f), -(tempHalf * 0.5f)), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(buttonWidth * 0.6f), -(buttonWidth * 0.5f)), i + 1));
             } 
             else if (i == 2) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2((tempHalf * 0.6f), -(tempHalf * 0.5f)), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2((buttonWidth * 0.6f), -(buttonWidth * 0.5f)), i + 1));
             } 
             else if (i == 3) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(tempHalf * 1.1f), tempHalf * 0.5f), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(buttonWidth * 1.1f), buttonWidth * 0.5f), i + 1));
             } 
             else if (i == 4) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(0, tempHalf * 0.5f), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(0, buttonWidth * 0.5f), i + 1));
             } 
             else if (i == 5) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(tempHalf * 1.1f, tempHalf * 0.5f), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(buttonWidth * 1.1f, buttonWidth * 0.5f), i + 1));
             } 
             else if (i == 6) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(tempHalf * 1.7f), tempHalf * 1.5f), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(buttonWidth * 1.7f), buttonWidth * 1.5f), i + 1));
             } 
             else if (i == 7) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(tempHalf * 0.6f), tempHalf * 1.5f), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(-(buttonWidth * 0.6f), buttonWidth * 1.5f), i + 1));
             } 
             else if (i == 8) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2((tempHalf * 0.6f), tempHalf * 1.5f), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2((buttonWidth * 0.6f), buttonWidth * 1.5f), i + 1));
             } 
             else if (i == 9) 
             {
-                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(tempHalf * 1.7f, tempHalf * 1.5f), i + 1));
+                _pinNumberToggle.Add(new PinNumberToggle(new Vector2(buttonWidth * 1.7f, buttonWidth * 1.5f), i + 1));
             }
             
             // Last() is the toggle just added in this iteration, so each button is wired exactly
@@ -204,7 +203,7 @@ public class PinIndicatorSelector : FContainer, FMultiTouchableInterface
     {
         // The list must be sorted by name so that the index (pin number minus 1) matches the label
         // on each toggle; an unsorted list would hide the wrong pin.
-        _pins = new List<GameObject> (Utilities.FindGameObjectsWithTagAndSortByName("Pin"));
+        _pins = new List<GameObject> (Utilities.FindGameObjectsWithTagAndSortByName(Tags.pin));
     }
 
     private void HandlePinNumberButtonRelease (FButton button)
@@ -215,9 +214,9 @@ public class PinIndicatorSelector : FContainer, FMultiTouchableInterface
         {
             ((PinNumberToggle) button).Toggle();
             // The toggle state is read after Toggle() has flipped it, so a pin stands exactly when
-            // its toggle reports IsToggled. The label text is the 1-based pin number, so
+            // its toggle reports IsPinStanding. The label text is the 1-based pin number, so
             // subtracting 1 indexes _pins, which is sorted by name.
-            _pins[int.Parse(button.label.text) - 1].SetActive(((PinNumberToggle) button).IsToggled());
+            _pins[int.Parse(button.label.text) - 1].SetActive(((PinNumberToggle) button).IsPinStanding());
         }
     }
 
@@ -266,11 +265,11 @@ public class PinIndicatorSelector : FContainer, FMultiTouchableInterface
             switch (touch.phase) 
             {
                 case TouchPhase.Began:
-                    Vector2 beganGlobalPos = _pinTriangle.GlobalToLocal(touch.position);
+                    Vector2 beganLocalPos = _pinTriangle.GlobalToLocal(touch.position);
                     // A touch counts only if it starts inside the triangle while the selector is
                     // shrunk and both it and the current page are visible; the tap is completed on
                     // release below.
-                    if (_pinTriangle.textureRect.Contains(beganGlobalPos) && _scaledDown && _pinTriangle.isVisible && FutileMain.instance.currentPage.isVisible) 
+                    if (_pinTriangle.textureRect.Contains(beganLocalPos) && _scaledDown && _pinTriangle.isVisible && FutileMain.instance.currentPage.isVisible) 
                     {
                         _canSelectPinTriangle = true;
                     }
@@ -279,10 +278,10 @@ public class PinIndicatorSelector : FContainer, FMultiTouchableInterface
                     
                     break;
                 case TouchPhase.Ended:
-                    Vector2 endedGlobalPos = _pinTriangle.GlobalToLocal(touch.position);
+                    Vector2 endedLocalPos = _pinTriangle.GlobalToLocal(touch.position);
                     // Reopening requires the touch both to begin and to end inside the triangle,
                     // so a drag that leaves it does nothing.
-                    if (_pinTriangle.textureRect.Contains(endedGlobalPos) && _canSelectPinTriangle) 
+                    if (_pinTriangle.textureRect.Contains(endedLocalPos) && _canSelectPinTriangle) 
                     {
                         GameState.instance.PauseGame();
                         FutileMain.instance.Audio.PlaySound("Menu/button_menu_22k");
@@ -338,22 +337,21 @@ public class PinNumberToggle : FButton
         Disabled
     }
 
-    public PinNumberToggle (Vector2 position, int numbers) : base ("ButtonPinIndicator", "ButtonDownPinIndicator")
+    public PinNumberToggle (Vector2 position, int number) : base ("ButtonPinIndicator", "ButtonDownPinIndicator")
     {
         _toggleState = ToggleState.Disabled;
         SetPosition(position);
         SetAnchor(0.5f, 0.5f);
-        AddLabel(FutileMain.instance.fontArial, numbers.ToString(), Color.black);
+        AddLabel(FutileMain.instance.fontArial, number.ToString(), Color.black);
         label.scale = 1.5f;
         label.SetAnchor(0.5f, 0.35f);
     }
     
     /// <summary>
-    /// The naming is inverted: Disabled means the pin is standing and returns true, Enabled means
-    /// the pin has been removed and returns false. Every toggle starts Disabled, so all pins begin
-    /// standing.
+    /// The state names are inverted: Disabled means the pin is standing, Enabled means the pin has
+    /// been removed. Every toggle starts Disabled, so all pins begin standing.
     /// </summary>
-    public bool IsToggled ()
+    public bool IsPinStanding ()
     {
         switch (_toggleState) 
         {
@@ -1001,22 +999,22 @@ public class MultiplayerController : MonoBehaviour
             switch(message)
             {
                 case "YourTurn1":
-                    PlayerPrefs.SetInt("CurrentPlayer", 0);
+                    PlayerPrefs.SetInt(SaveDataTags.currentPlayer, 0);
                     SetupMatchWithPlayer(1);
                     break;
                 
                 case "YourTurn2":
-                    PlayerPrefs.SetInt("CurrentPlayer", 1);
+                    PlayerPrefs.SetInt(SaveDataTags.currentPlayer, 1);
                     SetupMatchWithPlayer(2);
                     break;
                     
                 case "YourTurn3":
-                    PlayerPrefs.SetInt("CurrentPlayer", 2);
+                    PlayerPrefs.SetInt(SaveDataTags.currentPlayer, 2);
                     SetupMatchWithPlayer(3);
                     break;
                     
                 case "YourTurn4":
-                    PlayerPrefs.SetInt("CurrentPlayer", 3);
+                    PlayerPrefs.SetInt(SaveDataTags.currentPlayer, 3);
                     SetupMatchWithPlayer(4);
                     break;
                     
