@@ -10,7 +10,7 @@ public class HelpPage : AB2Page
     {
         // Layout runs top down: the panel sits 50 units below the screen top, the menu button goes
         // under it, and the social items go under that.
-        HelpPanel helpPanel = new HelpPanel(0);
+        HelpPanel helpPanel = new HelpPanel((int)HelpType.SinglePlayer);
         helpPanel.SetPosition(0, Futile.screen.halfHeight - 50 - 
                                  (helpPanel.Button.sprite.height * 0.5f));
         AddChild(helpPanel);

@@ -27,9 +27,9 @@ public class HelpPanel : FContainer
 		
 		switch(whichPanel)
 		{
-			case 0 : SetupSinglePlayer(); break;
-			case 1 : SetupMultiplayer(); break;
-			case 2 : SetupPractice(); break;
+			case (int)HelpType.SinglePlayer : SetupSinglePlayer(); break;
+			case (int)HelpType.Multiplayer : SetupMultiplayer(); break;
+			case (int)HelpType.Practice : SetupPractice(); break;
 		}
 	}
 	

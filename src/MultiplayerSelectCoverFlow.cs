@@ -305,8 +305,7 @@ public class MultiplayerSelectCoverFlow : MonoBehaviour
     public GameObject RetrieveObject()
     {
         int index = PlayerPrefs.GetInt("MultiplayerGameSelected");
-        GameObject plate = items[index];
-        return plate;
+        return items[index];
     }
 
     public void DeleteObjects()

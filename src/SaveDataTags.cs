@@ -1,6 +1,5 @@
 /// <summary>
-/// PlayerPrefs keys. trackVolume, sfxVolume and currentPlayer equal the literals SettingsPage,
-/// MultiplayerController and ScoreBoardSwipeHandler use for the same keys.
+/// PlayerPrefs keys.
 /// </summary>
 public static class SaveDataTags
 {

@@ -55,7 +55,7 @@ public class ScoreBoardCalculator : MonoBehaviour
 
                 _score.frames[_score.currentFrame - 1].frameDone = true;
                 _score.currentFrame += 1;
-                _score.currentBowl = 1;
+                _score.currentBowl = _bowl1;
 
                 _gameController.LoadAnimationsAfterFrame();
                 return;
@@ -74,7 +74,7 @@ public class ScoreBoardCalculator : MonoBehaviour
 
                 _score.frames[_score.currentFrame - 1].frameDone = true;
                 _score.currentFrame += 1;
-                _score.currentBowl = 1;
+                _score.currentBowl = _bowl1;
 
                 _gameController.LoadAnimationsAfterFrame();
                 return;
@@ -104,7 +104,7 @@ public class ScoreBoardCalculator : MonoBehaviour
 
                     _score.frames[_score.currentFrame - 1].frameDone = true;
                     _score.currentFrame += 1;
-                    _score.currentBowl = 1;
+                    _score.currentBowl = _bowl1;
 
                     _gameController.LoadAnimationsAfterFrame();
                     return;
@@ -147,7 +147,7 @@ public class ScoreBoardCalculator : MonoBehaviour
 
             // Only the tenth frame's strike adds to the run, so a strike in ball 11 or 12 does not
             // double count.
-            if (_score.currentFrame == 10)
+            if (_score.currentFrame == _finalFrame)
      
             {
                 //Makes it possible to get a turkey as the last 3 bowls were strikes (10th, 11th and 12th)
@@ -201,7 +201,7 @@ public class ScoreBoardCalculator : MonoBehaviour
         // indexed afterwards.
         _score.frames[_score.currentFrame-_arrayOffset].frameDone = true;
         _score.currentFrame++;
-        _score.currentBowl = 1;
+        _score.currentBowl = _bowl1;
     }
 
 

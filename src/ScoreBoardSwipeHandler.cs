@@ -279,12 +279,11 @@ public class ScoreBoardSwipeHandler : MonoBehaviour
 	public void SetScreen()
 	{
         
-		int currentPlayer = PlayerPrefs.GetInt("CurrentPlayer");
-		int currentPlayer1 = currentPlayer + 1;
+		int currentPlayer = PlayerPrefs.GetInt(SaveDataTags.currentPlayer);
         
 		// For player index p the head index is count - (p + 1), matching the head and selection
 		// pairing used by swipes.
-		_currentHeadIndex = _scores.Count - (currentPlayer1);
+		_currentHeadIndex = _scores.Count - (currentPlayer + 1);
 		_selectedItem = currentPlayer;
 
 		PlayerPrefs.SetInt("SelectedScoreboard", _selectedItem);
