@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using System;
 
-// CallBackHandler
 public class CallBackHandler : ScriptableObject 
 {
 	public string currentLoopingID;
@@ -17,7 +16,6 @@ public class CallBackHandler : ScriptableObject
 	public Dictionary<string, List<string>> matchesData;
 	public Dictionary<string, List<string>> imageAddresses;
 	public bool UpdatingMatch { get{ return _updatingMatch;}set{ _updatingMatch = value;}}
-	// Constructor
 	public CallBackHandler () : base()
 	{
 		initialUnityScoreSync = false;
@@ -111,117 +109,68 @@ public class CallBackHandler : ScriptableObject
 			break;
 		}
 	}
-	// Call into Game
 	public void CallIntoGame(string message)
 	{
-		// Switch
 		switch (message)
 		{
-			// Exited More Apps
 			case "ExitedMoreApps":
-			// Break
 			break;
-			// More Apps Failed
 			case "MoreAppsFailed":
-			// Break
 			break;
-			// Activate Rate Us
 			case "ActivateRateUs":
-			// Rate Game
-			// Native Wrapper
 			NativeWrapper.RateGame();
-			// Break
 			break;
-			// Never Rate Us
 			case "NeverRateUs":
-			// Set Never Rate True And Save Out
 			PlayerPrefsX.SetBool("NeverRate", true);
-			// Break
 			break;
-			// Default
 			default:
-			// Break
 			break;
 		}
 	}
-	// Multiplayer callback
 	public void MultiplayerCallback(string message)
 	{
-		// Switch
 		switch (message)
 		{
-			// Start Match IDUpdate
 			case "StartMatchIDUpdate":
 			this._updatingMatch = true;
-			// Match I Ds
 			this.matchIDs.Clear();
-			// Matches Data
 			this.matchesData.Clear();
-			// Image Addresses
 			this.imageAddresses.Clear();
-			// Break
 			break;
-			// End Match IDUpdate
 			case "EndMatchIDUpdate":
-			// Iterate through the collection
 			foreach (var id in this.matchIDs)
 			{
-				// Matches Data
-				// Add
 				this.matchesData.Add(id, new List<string>());
-				// Image Addresses
 				this.imageAddresses.Add(id, new List<string>());
 			}
-			// Iterator Begin At Zero
 			this.currentLoopingID = this.matchIDs[0];
-			// Iterator Begin At Zero
 			this.imageLoopingID = this.matchIDs[0];
-			// Native Wrapper
 			NativeWrapper.GetAllMatchesData();
-			// Break
 			break;
-			// No Matches
 			case "NoMatches":
-			// Set Loader Active False And Save Out
 			PlayerPrefsX.SetBool("LoaderActive", false);
-			// Break
 			break;
-			// Default
 			default:
-			// Add
-			// Match I Ds
 			this.matchIDs.Add(message);
-			// Break
 			break;
 		}
 	}
-	// Game Data
 	public void GameData(string data)
 	{
-		// add
 		this.matchesData[currentLoopingID].Add(data);
-		// Data Amount From First Match Data Entry
-		int dataAmount = System.Convert.ToInt32(this.matchesData[currentLoopingID][0]);
-		// Integer Equal to Addition Addition Multiplication Data Amount
-		int finalCount = 3 + dataAmount + (4 * dataAmount);
-		// If Equal To At Index
+		int numPlayers = System.Convert.ToInt32(this.matchesData[currentLoopingID][0]);
+		int finalCount = 3 + numPlayers + (4 * numPlayers);
 		if (this.currentLoopingID == this.matchIDs[matchIDs.Count - 1])
 		{
-			// If Count Equal To Final Count
 			if (this.matchesData[currentLoopingID].Count == finalCount)
 			{
-				// Iterator Begin At Zero
 				this.currentLoopingID = this.matchIDs[0];
 			}
 		}
-		// Otherwise
 		else
 		{
-			// If Count Equal To Final Count
 			if (this.matchesData[currentLoopingID].Count == finalCount)
 			{
-				// Find Index
-				// Match I Ds
 				int index = this.matchIDs.FindIndex (delegate(string s) {
 					return (s == this.currentLoopingID);
 				});
@@ -229,15 +178,11 @@ public class CallBackHandler : ScriptableObject
 			}
 		}
 	}
-	// App Operations
 	public void AppOperations(string message)
 	{
-		// Switch
 		switch (message)
 		{
-			// Back Button Pressed
 			case "BackButtonPressed":
-			// Try
 			try
 			{
 				if (PlayerPrefsX.GetBool("PurchaseWindowActive"))
@@ -247,8 +192,6 @@ public class CallBackHandler : ScriptableObject
 				{
 					if (PlayerPrefsX.GetBool("HomeMenu"))
 					{
-						// Application
-						// Quit
 						Application.Quit();
 					}
 					else
@@ -259,103 +202,60 @@ public class CallBackHandler : ScriptableObject
 			catch
 			{
 			}
-			// Break
 			break;
-			// Become Active
 			case "BecomeActive":
-			// Break
 			break;
-			// Become Active On Loading Multiplayer
 			case "BecomeActiveOnLoadingMultiplayer":
-			// Set Multiplayer From Sleep True And Save Out
 			PlayerPrefsX.SetBool(SaveDataTags.AB2NetworkGamePage, true);
-			// Application
-			// Load Level Async
 			Application.LoadLevelAsync("MainMenu");
-			// Break
 			break;
-			// Enter Foreground
 			case "EnterForeground":
-			// Break
 			break;
-			// Resign Active
 			case "ResignActive":
-			// Break
 			break;
-			// Enter Background
 			case "EnterBackground":
-			// Break
 			break;
-			// Terminate
 			case "Terminate":
-			// Break
 			break;
-			// Default
 			default:
-			// Break
 			break;
 		}
 	}
-	// Call into Main Menu
 	void CallIntoMainMenu(string message)
 	{
-		// Switch
 		switch (message)
 		{
-			// Exited More Apps
 			case "ExitedMoreApps":
-			// Break
 			break;
-			// More Apps Failed
 			case "MoreAppsFailed":
-			// Break
 			break;
-			// Activate Rate Us
 			case "ActivateRateUs":
-			// Native Wrapper
 			NativeWrapper.RateGame();
-			// Break
 			break;
-			// Never Rate Us
 			case "NeverRateUs":
-			// Set Never Rate True And Save Out
 			PlayerPrefsX.SetBool("NeverRate", true);
-			// Break
 			break;
-			// Default
 			default:
-			// Break
 			break;
 		}
 	}
-	// Player Data
 	public void PlayerData(string data)
 	{
-		// add
 		this.matchesData[currentLoopingID].Add(data);
-		// Data Amount From First Match Data Entry
-		int dataAmount = System.Convert.ToInt32(this.matchesData[currentLoopingID][0]);
-		// Integer Equal to Addition Addition Multiplication Data Amount
-		int finalCount = 3 + dataAmount + (4 * dataAmount);
-		// Integer Equal to Addition Addition Data Amount
-		int endCount = finalCount + dataAmount + 1;
-		// If Equal To At Index
+		int numPlayers = System.Convert.ToInt32(this.matchesData[currentLoopingID][0]);
+		int finalCount = 3 + numPlayers + (4 * numPlayers);
+		int endCount = finalCount + numPlayers + 1;
 		if (this.currentLoopingID == this.matchIDs[matchIDs.Count - 1])
 		{
-			// If Count Equal To End Count
 			if (this.matchesData[currentLoopingID].Count == endCount)
 			{
 				initialUnityScoreSync = true;
 			}
 		}
-		// Otherwise
 		else
 		{
-			// If Count Equal To End Count
 			if (this.matchesData[currentLoopingID].Count == endCount)
 			{
-				// Find Index
-				// Match I Ds
 				int index = this.matchIDs.FindIndex (delegate(string s) {
 					return (s == this.currentLoopingID);
 				});
@@ -363,30 +263,21 @@ public class CallBackHandler : ScriptableObject
 			}
 		}
 	}
-	// Image Data
 	public void ImageData(string data)
 	{
-		// add
 		this.imageAddresses[imageLoopingID].Add(data);
-		// Data Amount From First Match Data Entry Of Image Looping ID
-		int dataAmount = System.Convert.ToInt32(this.matchesData[imageLoopingID][0]);
-		// If Equal To At Index
+		int numPlayers = System.Convert.ToInt32(this.matchesData[imageLoopingID][0]);
 		if (this.imageLoopingID == this.matchIDs[matchIDs.Count - 1])
 		{
-			// If Count Equal To Data Amount
-			if (this.imageAddresses[imageLoopingID].Count == dataAmount)
+			if (this.imageAddresses[imageLoopingID].Count == numPlayers)
 			{
 				this.imageSync = true;
 			}
 		}
-		// Otherwise
 		else
 		{
-			// If Count Equal To Data Amount
-			if (this.imageAddresses[imageLoopingID].Count == dataAmount)
+			if (this.imageAddresses[imageLoopingID].Count == numPlayers)
 			{
-				// Find Index
-				// Match I Ds
 				int index = this.matchIDs.FindIndex (delegate(string s) {
 					return (s == this.imageLoopingID);
 				});
@@ -394,21 +285,14 @@ public class CallBackHandler : ScriptableObject
 			}
 		}
 	}
-	// Single Data
 	public void SingleData(string data)
 	{
-		// matchesData[_updatedGame][_counter] = Data
 		this.matchesData[_updatedGame][_counter] = data;
-		// dataAmount = Convert.ToInt32(matchesData[_updatedGame][0])
-		int dataAmount = System.Convert.ToInt32(this.matchesData[_updatedGame][0]);
-		// _counter++
+		int numPlayers = System.Convert.ToInt32(this.matchesData[_updatedGame][0]);
 		_counter++;
-		// if _counter == matchesData[_updatedGame].Count - dataAmount
-		if(_counter == this.matchesData[_updatedGame].Count - dataAmount)
+		if(_counter == this.matchesData[_updatedGame].Count - numPlayers)
 		{
-			// _updatingMatch = false;
 			_updatingMatch = false;
-			// Try
 			try
 			{
 				GameObject.FindGameObjectWithTag(Tags.multiplayerGameHandler).GetComponent<MultiplayerGameHandler>().EndCarousel();
@@ -420,56 +304,37 @@ public class CallBackHandler : ScriptableObject
 			}
 		}
 	}
-	// Multiplayer Match
 	public void MultiplayerMatch(string message)
 	{
-		// Set Current Match And Save Out
 		PlayerPrefs.SetString("CurMatch", message);
 	}
-	// Current Associated Game
 	public void CurrentAssociatedGame(string gameID)
 	{
-		// Not Updating Match
 		if (!_updatingMatch)
 		{
-			// Updated Game
 			this._updatedGame = gameID;
-			// Counter
 			this._counter = 0;
-			// _updatingMatch
 			_updatingMatch = true;
-			// Native Wrapper
 			NativeWrapper.GetAllMatchData(_updatedGame);
 		}
 	}
-	// Game Center ID
 	public void GameCenterID(string gcID)
 	{
-		// Game Center ID
 		gamecenterID = gcID;
 	}
-	// Loader H U D
 	public void LoadingHUD(string message)
 	{
-		// If Loaded Level Name Equals main Or Loaded Level Name Equals Practice
 		if(Application.loadedLevelName == "main" || Application.loadedLevelName == "Practice")
 		{
-			// Switch
 			switch (message)
 			{
-				// Displaying
 				case "Displaying":
 				GameState.instance.PauseGame();
-				// Break
 				break;
-				// Hidden
 				case "Hidden":
 				GameState.instance.ResumeGame();
-				// Break
 				break;
-				// Default
 				default:
-				// Break
 				break;
 			}
 		}

@@ -16,7 +16,7 @@ public class FPSCounter : MonoBehaviour
 	// Use this for initialization
 	void Start() {
 		Application.targetFrameRate = 30;
-		// The first reading waits a whole interval (counting from 0 it read one frame as 2 fps).
+		// The first reading waits a whole interval.
 		nextUpdate = Time.time + 1/updateRate;
 	}
 	

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The single-player game in the main scene (job 3), its pause menu (job 4) and scene helpers
-/// (job 16), through the start: Title -> Play -> Start, throws by W and swipe, pins tipped by
+/// The single-player game in the main scene, its pause menu and scene helpers,
+/// through the start: Title -> Play -> Start, throws by W and swipe, pins tipped by
 /// knock, the scoreboard, the game over page.
 /// </summary>
 public class GameTests

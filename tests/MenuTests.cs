@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The menu jobs, through the start: title, navigation and history, settings, statistics, info,
+/// The menus, through the start: title, navigation and history, settings, statistics, info,
 /// the survival ladder and pass-and-play pages.
 /// </summary>
 public class MenuTests

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Online matches and the native bridge (jobs 13 and 15), through the start's native messages.
+/// Online matches and the native bridge, through the start's native messages.
 /// A match row: player count, 1 when it is the local player's turn, game status, one status per
 /// player, per player last score / raw state / state code / frame, the names, the current name.
 /// </summary>

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Practice (job 7) through the start: Title -> Practice, the pin selector, a throw, pause.
+/// Practice through the start: Title -> Practice, the pin selector, a throw, pause.
 /// </summary>
 public class PracticeTests
 {

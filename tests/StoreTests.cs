@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using Xunit;
 
 /// <summary>
-/// Alley and ball selection, the purchase window, the store, billing and ads (job 8), through the start.
+/// Alley and ball selection, the purchase window, the store, billing and ads, through the start.
 /// </summary>
 public class StoreTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Pass and play and versus the computer (job 5 and 6), through the start: the game in the main
+/// Pass and play and versus the computer, through the start: the game in the main
 /// scene with more than one player, the computer's turns, GameOverPP and the survival ladder.
 /// </summary>
 public class VersusTests
