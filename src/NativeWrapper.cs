@@ -182,3 +182,11 @@ public class NativeWrapper {
 	public static void CheckForAchievementsGameOver(ScoreData gameData){
 	}
 }
+
+public class NativeHandler
+{
+}
+
+public class NativeMultiplayerHandler
+{
+}

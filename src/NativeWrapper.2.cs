@@ -1,7 +1,0 @@
-public class NativeHandler
-{
-}
-
-public class NativeMultiplayerHandler
-{
-}
